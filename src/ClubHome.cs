@@ -78,7 +78,7 @@ public class ClubHome : MonoBehaviour
 
 		// The detail for this club must already be cached. Indexing a missing id throws
 		// KeyNotFoundException before anything on the screen is set.
-		Raldavik.CLUB_DETAIL _clubDetail = Raldavik.GAME_DATA.dicClubDetailList[_clubid];
+		Raldavik.CLUB_PROFILE_DETAIL _clubDetail = Raldavik.GAME_DATA.dicClubDetailList[_clubid];
 
 		NGUITools.SetActive( objClubIntro, false );
 
@@ -195,7 +195,7 @@ public class ClubHome : MonoBehaviour
 
         //메인 사진 없을 경우 -> 없는거 표시
         MainPhoto.mainTexture = PhotoManager.instance.GetDefaultClubPhoto();
-        PhotoManager.instance.GetPhoto(_clubDetail.club_photo, MainPhoto,GPhotoType.CLUB);
+        PhotoManager.instance.GetPhoto(_clubDetail.club_photo, MainPhoto,(int)PhotoManager.TYPE.CLUB);
 
         DataVisualSetting();
         StartCoroutine(NewMemberDisplay(_clubid));
@@ -403,7 +403,7 @@ public class ClubHome : MonoBehaviour
             Raldavik.GAME_DATA.dicClubDetailList[Raldavik.GAME_DATA.club_id].club_photo = PhotoString;
         }
 
-        PhotoManager.instance.GetPhoto(PhotoString, MainPhoto,GPhotoType.CLUB);
+        PhotoManager.instance.GetPhoto(PhotoString, MainPhoto,(int)PhotoManager.TYPE.CLUB);
 
         // 등록완료 후 팝업설정 변경
         PopupManager.instance.OpenPopup(Raldavik.GAME_DATA.dicIngameMessage[24], OnRegisterPhoto);
@@ -416,7 +416,7 @@ public class ClubHome : MonoBehaviour
         Raldavik.GAME_DATA.dicClubDetailList[Raldavik.FLAG.club_home_id].club_photo = savingName;
 
         MainPhoto.mainTexture = PhotoManager.instance.GetDefaultClubPhoto();
-        PhotoManager.instance.GetPhoto(Raldavik.GAME_DATA.dicClubDetailList[Raldavik.FLAG.club_home_id].club_photo, MainPhoto,GPhotoType.CLUB);
+        PhotoManager.instance.GetPhoto(Raldavik.GAME_DATA.dicClubDetailList[Raldavik.FLAG.club_home_id].club_photo, MainPhoto,(int)PhotoManager.TYPE.CLUB);
     }
 
     /// <summary>

@@ -457,7 +457,7 @@ public class NetworkManager : MonoBehaviour
 
                             newNotice = JsonReader.Deserialize<Raldavik.POPUP_EVENT>(popupEvent.EventListData[i]);
 
-                            PhotoManager.instance.GetPhoto(newNotice.image, null, PhotoManager.ImageType.EVENT_POPUP);
+                            PhotoManager.instance.GetPhoto(newNotice.image, null, (int)PhotoManager.TYPE.POPUP);
                             // The event's content is replaced with its url, so the popup reads the
                             // link from content.
                             newNotice.content = newNotice.url;
@@ -876,7 +876,7 @@ public class NetworkManager : MonoBehaviour
 
                         Raldavik.GAME_DATA.gamerank = profileInfoData.gamerank;
                         Raldavik.GAME_DATA.popularityrank = profileInfoData.popularityrank;
-                        Raldavik.GAME_DATA.SetCashExp(profileInfoData.popularityrank);
+                        Raldavik.GAME_DATA.SetCashExp(profileInfoData.cash_exp);
                         Raldavik.GAME_DATA.clubname = profileInfoData.clubname;
                     }
 
@@ -2030,6 +2030,8 @@ public class NetworkManager : MonoBehaviour
                 }
                 else if (rcvData is StoC_ClubIntroductionEdit)
                 {
+                    ClubIntroEdit introEdit = GameObject.Find("PopupMenu").GetComponentInChildren<ClubIntroEdit>();
+                    introEdit.ServerIntroEditComplete();
                 }
                 else if (rcvData is StoC_FriendRanking)
                 {

@@ -167,7 +167,7 @@ public class RankCellList : cUIScrollListBase {
         // The default club picture goes in first so the slot is not empty or stale while GetPhoto
         // fetches the real one.
         T4_Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultClubPhoto();
-        PhotoManager.instance.GetPhoto(item.club_photo, T4_Texture_UserPhoto, PhotoManager.PHOTO_TYPE.CLUB);
+        PhotoManager.instance.GetPhoto(item.club_photo, T4_Texture_UserPhoto, (int)PhotoManager.TYPE.CLUB);
     }
 
     /// <summary>
@@ -244,7 +244,7 @@ public class RankCellList : cUIScrollListBase {
             // The default photo is set first so a reused cell does not show the previous user's
             // picture while the real one loads.
             Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
         else if (this.ListType == 1) {
 
@@ -292,7 +292,7 @@ public class RankCellList : cUIScrollListBase {
             }
 
             T2_Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, T2_Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, T2_Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
         else if(this.ListType == 2 || this.ListType == 11) {
             Type[2].SetActive(true);
@@ -344,10 +344,10 @@ public class RankCellList : cUIScrollListBase {
             }
 
             T3_Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, T3_Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, T3_Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
 
             T3_Texture_ClubPhoto.mainTexture = PhotoManager.instance.GetDefaultClubPhoto();
-            PhotoManager.instance.GetPhoto(item.club_photo, T3_Texture_ClubPhoto, PhotoManager.PHOTO_TYPE.CLUB);
+            PhotoManager.instance.GetPhoto(item.club_photo, T3_Texture_ClubPhoto, (int)PhotoManager.TYPE.CLUB);
 
         }
         else if (this.ListType == 5) {
@@ -396,7 +396,7 @@ public class RankCellList : cUIScrollListBase {
             }
 
             Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
         else if (this.ListType == 6) {
 
@@ -444,7 +444,7 @@ public class RankCellList : cUIScrollListBase {
             }
 
             T2_Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, T2_Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, T2_Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
         else if (this.ListType == 7) {
 
@@ -493,7 +493,7 @@ public class RankCellList : cUIScrollListBase {
             }
 
             T5_Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, T5_Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, T5_Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
         else if (this.ListType == 8) {
 
@@ -541,7 +541,7 @@ public class RankCellList : cUIScrollListBase {
             }
 
             Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
         else if (this.ListType == 9) {
 
@@ -589,7 +589,7 @@ public class RankCellList : cUIScrollListBase {
             }
 
             T2_Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, T2_Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, T2_Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
         else if (this.ListType == 10) {
             Type[5].SetActive(true);
@@ -637,7 +637,7 @@ public class RankCellList : cUIScrollListBase {
             }
 
             T6_Texture_UserPhoto.mainTexture = PhotoManager.instance.GetDefaultPhoto(item.gender);
-            PhotoManager.instance.GetPhoto(item.photo, T6_Texture_UserPhoto, PhotoManager.PHOTO_TYPE.PROFILE);
+            PhotoManager.instance.GetPhoto(item.photo, T6_Texture_UserPhoto, (int)PhotoManager.TYPE.PROFILE);
         }
     }
 
