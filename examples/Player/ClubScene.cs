@@ -1,0 +1,50 @@
+using UnityEngine;
+
+namespace Player
+{
+    /// <summary>
+    /// The CLUB scene: the tab bar "SubMenu_ClubTap", "NewMember", the hidden medal donation popup
+    /// "ClubPop_MedalDonate", and "Club" with one page object per ClubUIManager.PageID (named
+    /// after it): "ClubHome" on HOME, "ClubJoin" on JOIN, "ClubCreat" on CREATE, "UserList" on
+    /// MEMBER, the profile on PROFILE.
+    /// </summary>
+    static class ClubScene
+    {
+        public static void Build()
+        {
+            // ClubHome's Start finds the tab bar and uses NewMemberScript.instance.
+            new GameObject("SubMenu_ClubTap").AddComponent<ClubSubMenuTap>();
+            new GameObject("NewMember").AddComponent<NewMemberScript>();
+
+            GameObject donate = new GameObject("ClubPop_MedalDonate");
+            donate.AddComponent<ClubMedalDonate>();
+            donate.AddComponent<ClubMedalDonateButton>();
+            donate.SetActive(false);
+
+            // ClubUIManager hides its pages in Awake, so each screen wakes when its page is shown.
+            ClubUIManager ui = new GameObject("Club").AddComponent<ClubUIManager>();
+            for (int i = 0; i < ui.objPages.Length; i++)
+            {
+                ui.objPages[i].name = ((ClubUIManager.PageID)i).ToString();
+            }
+
+            ClubHome home = Child(ui.objPages[(int)ClubUIManager.PageID.HOME], "ClubHome").AddComponent<ClubHome>();
+            Child(home.objClubIntro, "ClubIntroDetailUiLabel").AddComponent<UILabel>();
+
+            Child(ui.objPages[(int)ClubUIManager.PageID.JOIN], "ClubJoin").AddComponent<Club_JoinCreat>();
+            Child(ui.objPages[(int)ClubUIManager.PageID.CREATE], "ClubCreat").AddComponent<CreatController>();
+
+            ClubMemberListMaster members = Child(ui.objPages[(int)ClubUIManager.PageID.MEMBER], "UserList").AddComponent<ClubMemberListMaster>();
+            members.objScrollView.AddComponent<UIScrollView2>();
+
+            ui.objPages[(int)ClubUIManager.PageID.PROFILE].AddComponent<ProfileScript>();
+        }
+
+        internal static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            return go;
+        }
+    }
+}

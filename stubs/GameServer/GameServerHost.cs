@@ -1,0 +1,145 @@
+// Stand-in for the game server, not the real server: an HttpListener on 127.0.0.1 with a data folder.
+// GET returns the file at that path in the folder (404 when missing). POST answers the command (the last
+// path segment) with replies/<command>.json from the folder as it is, or {"result":0} when there is none.
+// Each request is logged with its body to standard output and kept in Requests.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+    public class ServerRequest
+    {
+        public string Method;
+        public string Path;
+        public string Command;
+        public string Body;
+    }
+
+    public class GameServerHost : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+
+        public int Port { get; private set; }
+        public string DataFolder { get; set; }
+
+        /// <summary>Every request so far, oldest first; lock on the list while reading it.</summary>
+        public List<ServerRequest> Requests { get; } = new List<ServerRequest>();
+
+        /// <summary>port 0 picks a free port.</summary>
+        public GameServerHost(int port, string dataFolder)
+        {
+            Port = port > 0 ? port : FindFreePort();
+            DataFolder = dataFolder;
+            listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
+        }
+
+        public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
+
+        static int FindFreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Start()
+        {
+            listener.Start();
+            Task.Run(Loop);
+            Console.WriteLine("[GameServer] listening on " + BaseUrl + " data " + Path.GetFullPath(DataFolder));
+        }
+
+        public void Stop()
+        {
+            if (listener.IsListening)
+            {
+                listener.Stop();
+            }
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            listener.Close();
+        }
+
+        async Task Loop()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = await listener.GetContextAsync();
+                }
+                catch (Exception)
+                {
+                    return;     // stopped
+                }
+                try
+                {
+                    Handle(context);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("[GameServer] " + e.Message);
+                    context.Response.StatusCode = 500;
+                    context.Response.Close();
+                }
+            }
+        }
+
+        void Handle(HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            string path = Uri.UnescapeDataString(request.Url.AbsolutePath);
+            string body;
+            using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+            {
+                body = reader.ReadToEnd();
+            }
+
+            ServerRequest entry = new ServerRequest();
+            entry.Method = request.HttpMethod;
+            entry.Path = path;
+            entry.Command = path.TrimEnd('/').Substring(path.TrimEnd('/').LastIndexOf('/') + 1);
+            entry.Body = body;
+            lock (Requests)
+            {
+                Requests.Add(entry);
+            }
+            Console.WriteLine("[GameServer] " + entry.Method + " " + path + (body.Length > 0 ? " " + body : ""));
+
+            string folder = Path.GetFullPath(DataFolder);
+            byte[] answer;
+            if (request.HttpMethod == "POST")
+            {
+                string file = Path.Combine(folder, "replies", entry.Command + ".json");
+                answer = File.Exists(file) ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("{\"result\":0}");
+                context.Response.ContentType = "application/json; charset=utf-8";
+            }
+            else
+            {
+                string file = Path.GetFullPath(Path.Combine(folder, path.TrimStart('/')));
+                if (!file.StartsWith(folder + Path.DirectorySeparatorChar) || !File.Exists(file))
+                {
+                    context.Response.StatusCode = 404;
+                    context.Response.Close();
+                    return;
+                }
+                answer = File.ReadAllBytes(file);
+            }
+            context.Response.ContentLength64 = answer.Length;
+            context.Response.OutputStream.Write(answer, 0, answer.Length);
+            context.Response.Close();
+        }
+    }
+}
