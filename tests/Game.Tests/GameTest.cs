@@ -71,6 +71,20 @@ namespace Game.Tests
             Player.Setup.Start();
         }
 
+        /// <summary>
+        /// Signs in through the channel SDK as user 1001 and lands in MAIN; the lobby reply carries the given fields
+        /// (a JSON fragment starting with a comma) after its nickname "Mina", exp 350 and gender 1.
+        /// </summary>
+        protected static void SignIn(string lobbyFields = "")
+        {
+            ServeFile("patch/servercheck.txt", System.Text.Encoding.UTF8.GetBytes("{\"status\":0}"));
+            Reply("auth_info", "{\"result\":0,\"seq\":1,\"json_key\":\"k\"}");
+            Reply("auth_login", "{\"result\":0,\"session_id\":\"s1\",\"user_uid\":1001,\"dbno\":1,\"friends_slot_count\":20,\"CardData\":[]}");
+            Reply("lobby_info", "{\"result\":0,\"nickname\":\"Mina\",\"exp\":350,\"gender\":1,\"friend_list\":\"\",\"utc_date\":1765600000" + lobbyFields + "}");
+            StartGame();
+            Run("NativeManager SnowFish_LoginRequest P1|{E7FDED80-15C8FD56}|u1001|t1|");
+        }
+
         /// <summary>One line of the Player's input; what it prints.</summary>
         protected static string Run(string line)
         {
