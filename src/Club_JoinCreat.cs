@@ -46,11 +46,13 @@ public class Club_JoinCreat : MonoBehaviour
     }
 
     /// <summary>
-    /// The join reply looks the club up by GAME_DATA.joining_club_id.
+    /// The join reply looks the club up by GAME_DATA.joining_club_id, then takes FLAG.club_home_id
+    /// as the player's club and opens its home.
     /// </summary>
     public void ClickJoin(long club_id)
     {
         GAME_DATA.joining_club_id = club_id;
+        FLAG.club_home_id = club_id;
         NetworkManager.instance.GetClubJoin(club_id);
     }
 
