@@ -259,7 +259,7 @@ public class NativeManager : MonoBehaviour
                     Debug.Log(string.Format("Post Fail : {0}", errorMsg));
                 }
             };
-            Social.DirectShare(Platform.SINA, _text, Application.persistentDataPath + "/screenshot.jpg", shareCallback);
+            Social.DirectShare(Platform.WEIXIN_CIRCLE, _text, Application.persistentDataPath + "/screenshot.jpg", shareCallback);
         }
         else
         {
@@ -281,7 +281,7 @@ public class NativeManager : MonoBehaviour
                             Debug.Log(string.Format("Post Fail : {0}", errorMsg));
                         }
                     };
-                    Social.DirectShare(Platform.SINA, _text, Application.persistentDataPath + "/screenshot.jpg", shareCallback);
+                    Social.DirectShare(Platform.WEIXIN_CIRCLE, _text, Application.persistentDataPath + "/screenshot.jpg", shareCallback);
                 }
                 else
                 {
