@@ -29,12 +29,16 @@ public class ProfileEditScript : MonoBehaviour
 
     public void ClickEditNickname()
     {
+        // The edit uses up a voucher, which the inventory's reply counts.
+        NetworkManager.instance.GetInventoryList(2);
         NGUITools.SetActive(objEditMenu, false);
         NGUITools.SetActive(inputNickname.gameObject, true);
     }
 
     public void ClickEditIntroduce()
     {
+        // The edit uses up a voucher, which the inventory's reply counts.
+        NetworkManager.instance.GetInventoryList(2);
         NGUITools.SetActive(objEditMenu, false);
         NGUITools.SetActive(editIntroduce.gameObject, true);
         editIntroduce.ClearTextArea();

@@ -55,9 +55,15 @@ public class ProfileScript : MonoBehaviour
         PhotoManager.instance.GetPhoto(user.photo, texPhoto, (int)PhotoManager.TYPE.PROFILE);
     }
 
+    /// <summary>
+    /// Asks the server again for the player shown, so that an edit's new values appear; only while the page is shown.
+    /// </summary>
     public void RefreshProfileInfo()
     {
-        SetProfileInfo(user_uid);
+        if (gameObject.activeInHierarchy)
+        {
+            NetworkManager.instance.GetProfileInfo(user_uid);
+        }
     }
 
     private string GetName(List<string> names, int no)

@@ -79,9 +79,11 @@ namespace Game.Tests
             Inventory("701001:2", "703001:1");
             Assert.Equal("2", Find<UILabel>("lblNicknameVoucher").text);
 
+            ProfileReply(1001, ",\"nickname\":\"Bora\"");
             Run("NetworkManager GetProfileNicknameEdit Bora");
             Assert.Equal("Bora", Body("profile_nickname_edit")["nickname"].ToString());
             Assert.Equal(GAME_DATA.dicIngameMessage[37], Popup);
+            Assert.Contains("PROFILE/lblNickname: Bora", Run("dump"));   // the profile asked for again
             Assert.Equal(1, GAME_DATA.dicVoucherList[701001]);
             Assert.Equal("1", Find<UILabel>("lblNicknameVoucher").text);
             Run("PopupManager ClickOK");
