@@ -48,6 +48,13 @@ public class MainUIManager : MonoBehaviour
         {
             LoadPage(PageID.HOME);
         }
+
+        // The first MAIN after a login shows the day's notices (and then the events).
+        if (GAME_DATA.isFirstStep)
+        {
+            GAME_DATA.isFirstStep = false;
+            NetworkManager.instance.GetPopupNotice();
+        }
     }
 
     public PageID GetCurPageID()

@@ -34,11 +34,10 @@ namespace Game.Tests
         public void TwoEventsOneWithoutImageLayOneBannerWhoseTapOpensItsUrlAndTheDailyCheckIsKept()
         {
             GAME_DATA.strDailyEvent = string.Empty;
-            SignIn();
             ServeFile("patch/photo/ev.png", Png(300, 200));
             Reply("popup_notice", "{\"result\":0,\"NoticeListData\":[]}");
             Reply("popup_event", "{\"result\":0,\"EventListData\":" + List("{'image':'','url':'http://a'}", "{'image':'ev.png','url':'http://b'}") + "}");
-            Run("NetworkManager GetPopupNotice");
+            SignIn();   // the first MAIN after the login asks for the notices, then the events
 
             Transform banners = GameObject.Find("EVENT/objScrollView").transform;
             Assert.Equal(1, banners.childCount);
