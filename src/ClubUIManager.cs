@@ -38,14 +38,7 @@ public class ClubUIManager : MonoBehaviour
 
     void Start()
     {
-        int page = -1;
-        if (SceneManager.instance != null)
-        {
-            page = SceneManager.instance.nextPage;
-            SceneManager.instance.nextPage = -1;
-            SceneManager.instance.nextSubPage = -1;
-        }
-
+        int page = SceneManager.instance.nextPage;
         if (page >= 0)
         {
             LoadPage((PageID)page);

@@ -46,8 +46,6 @@ public class LoginManager : MonoBehaviour
         if (SceneManager.instance.nextPage >= 0)
         {
             LoadPage((PageID)SceneManager.instance.nextPage);
-            SceneManager.instance.nextPage = -1;
-            SceneManager.instance.nextSubPage = -1;
         }
         else
         {

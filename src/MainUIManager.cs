@@ -34,15 +34,10 @@ public class MainUIManager : MonoBehaviour
         StatusBarScript.instance.UpdateStatusInfo();
         SubMenuScript.instance.UpdateSubtitle();
 
-        // A page asked for by the scene change wins; it is used once.
+        // A page asked for by the scene change wins.
         if (SceneManager.instance.nextPage >= 0)
         {
-            int page = SceneManager.instance.nextPage;
-            int sub = SceneManager.instance.nextSubPage;
-            SceneManager.instance.nextPage = -1;
-            SceneManager.instance.nextSubPage = -1;
-
-            LoadPage((PageID)page, sub < 0 ? 0 : sub);
+            LoadPage((PageID)SceneManager.instance.nextPage, SceneManager.instance.nextSubPage);
         }
         else
         {

@@ -39,14 +39,7 @@ public class RankUIManager : MonoBehaviour
 
     void Start()
     {
-        int page = -1;
-        if (SceneManager.instance != null)
-        {
-            page = SceneManager.instance.nextPage;
-            SceneManager.instance.nextPage = -1;
-            SceneManager.instance.nextSubPage = -1;
-        }
-
+        int page = SceneManager.instance.nextPage;
         LoadPage(page >= 0 ? (PageID)page : PageID.FRIEND);
     }
 

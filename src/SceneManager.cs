@@ -19,7 +19,7 @@ public class SceneManager : MonoBehaviour
 
     public SceneID sceneID = SceneID.TITLE;
     /// <summary>
-    /// Read and cleared by the new scene's UI manager in its Start. -1 means no page is asked for.
+    /// Read by the new scene's UI manager in its Start. -1 means no page is asked for.
     /// </summary>
     public int nextPage = -1;
     public int nextSubPage = -1;
@@ -44,21 +44,21 @@ public class SceneManager : MonoBehaviour
 
     public void LoadScene(SceneID id)
     {
+        LoadSceneAndPage(id, -1, -1);
+    }
+
+    public void LoadSceneAndPage(SceneID id, int page = 0, int subPage = 0)
+    {
         Debug.Log("SceneManager -> LoadScene(" + id + ")");
         // Menus live on the kept PopupMenu object, so they are closed before the scene changes.
         if (PopupMenuScript.instance != null)
         {
             PopupMenuScript.instance.Clear();
         }
-        sceneID = id;
-        Application.LoadLevel(id.ToString());
-    }
-
-    public void LoadSceneAndPage(SceneID id, int page = 0, int subPage = 0)
-    {
         nextPage = page;
         nextSubPage = subPage;
-        LoadScene(id);
+        sceneID = id;
+        Application.LoadLevel(id.ToString());
     }
 
     /// <summary>
