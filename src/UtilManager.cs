@@ -39,7 +39,7 @@ public class UtilManager : MonoBehaviour
         DontDestroyOnLoad(this);
 
         // Device time until the server sends its own.
-        SetClientTimeUTC((long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds);
+        SetClientTimeUTC((long)(DateTime.UtcNow - epoch).TotalSeconds);
 
         levelTable = JsonReader.Deserialize<long[]>(LoadJson("level_table"));
         cashLevelTable = JsonReader.Deserialize<int[]>(LoadJson("cash_level_table"));

@@ -7,24 +7,19 @@ namespace Game.Tests
 {
     public class ChatTests : GameTest
     {
-        static string Strings(params object[] items)
-        {
-            return JsonConvert.SerializeObject(items.Select(i => JsonConvert.SerializeObject(i)).ToArray());
-        }
-
         static void EnterChats(params object[] chats)
         {
             SignIn();
             Reply("friend_list", "{\"result\":0,\"UserListData\":[]}");
-            Reply("chat_list", "{\"result\":0,\"ChatBoxListData\":" + Strings(chats) + "}");
+            Reply("chat_list", "{\"result\":0,\"ChatBoxListData\":" + List(chats) + "}");
             Run("SceneManager LoadScene MESSAGE");
             Run("MessageUIManager LoadPage CHATLIST");
         }
 
         static void ReplyConversation(params string[] messages)
         {
-            Reply("chat_contents_list", "{\"result\":0,\"ChatBoxUserInfo\":" + Strings(new { user_uid = 2002, nickname = "Jun", gender = 1 }) +
-                ",\"ChatBoxContentsListData\":" + Strings(messages.Select(m => (object)new { chatmessage = m, date_send_utc = 1765600000 }).ToArray()) + "}");
+            Reply("chat_contents_list", "{\"result\":0,\"ChatBoxUserInfo\":" + List(new { user_uid = 2002, nickname = "Jun", gender = 1 }) +
+                ",\"ChatBoxContentsListData\":" + List(messages.Select(m => (object)new { chatmessage = m, date_send_utc = 1765600000 }).ToArray()) + "}");
         }
 
         static ChatContentsListObjectScript Bubble(int i)

@@ -9,12 +9,6 @@ namespace Game.Tests
     /// <summary>Issue 12: notices, event banners, the daily check, the daily reward and coupons.</summary>
     public class EventTests : GameTest
     {
-        // A reply's list field: JSON strings, written here with single quotes.
-        static string List(params string[] items)
-        {
-            return JsonConvert.SerializeObject(items.Select(i => i.Replace('\'', '"')).ToArray());
-        }
-
         // The first bytes of a PNG of that size: all that the texture stand-in reads.
         static byte[] Png(int width, int height)
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GameServer;
+using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
 
@@ -89,6 +90,15 @@ namespace Game.Tests
         protected static string Run(string line)
         {
             return Player.Commands.Execute(line);
+        }
+
+        /// <summary>
+        /// A reply's list field: an array of JSON strings, one an item; an item given as text is JSON written with
+        /// single quotes, any other item is serialized.
+        /// </summary>
+        protected static string List(params object[] items)
+        {
+            return JsonConvert.SerializeObject(items.Select(i => i is string ? ((string)i).Replace('\'', '"') : JsonConvert.SerializeObject(i)).ToArray());
         }
 
         /// <summary>The commands the game sent, oldest first.</summary>

@@ -10,12 +10,6 @@ namespace Game.Tests
     /// <summary>Issue 11: the lobby reply on the home screen, the club info and the recommended players.</summary>
     public class LobbyTests : GameTest
     {
-        // A reply's list field: JSON strings, written here with single quotes.
-        static string List(params string[] items)
-        {
-            return JsonConvert.SerializeObject(items.Select(i => i.Replace('\'', '"')).ToArray());
-        }
-
         static void RecommendReply(params string[] users)
         {
             Reply("friend_recommendation", "{\"result\":0,\"UserListData\":" + List(users) + "}");
