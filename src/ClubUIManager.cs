@@ -65,6 +65,7 @@ public class ClubUIManager : MonoBehaviour
         NGUITools.SetActive(objPages[(int)curPageID], false);
         curPageID = id;
         NGUITools.SetActive(objPages[(int)id], true);
+        SceneManager.instance.OnPageLoaded((int)id);
     }
 
     public void SetUserProfileUID(long uid, bool isMember = false)

@@ -62,6 +62,7 @@ public class LoginManager : MonoBehaviour
     {
         Debug.Log("LoginManager -> LoadPage(" + id + ")");
         curPageID = id;
+        SceneManager.instance.OnPageLoaded((int)id);
         for (int i = 0; i < objPage.Length; i++)
         {
             objPage[i].SetActive(i == (int)id);

@@ -67,6 +67,7 @@ public class MainUIManager : MonoBehaviour
             NGUITools.SetActive(objPages[i], i == (int)id);
         }
         curPageID = id;
+        SceneManager.instance.OnPageLoaded((int)id);
 
         switch (id)
         {

@@ -48,6 +48,7 @@ public class MessageUIManager : MonoBehaviour
         NGUITools.SetActive(objPages[(int)curPageID], false);
         curPageID = id;
         NGUITools.SetActive(objPages[(int)id], true);
+        SceneManager.instance.OnPageLoaded((int)id);
 
         switch (id)
         {

@@ -52,6 +52,7 @@ public class RankUIManager : MonoBehaviour
     {
         Debug.Log("RankUIManager -> LoadPage(" + id + ")");
         pageID = id;
+        SceneManager.instance.OnPageLoaded((int)id);
         NGUITools.SetActive(objRankingPage, id != PageID.PROFILE);
         NGUITools.SetActive(objProfilePage, id == PageID.PROFILE);
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Loads the game's scenes and keeps the page the next scene's UI manager opens first.
@@ -23,6 +24,11 @@ public class SceneManager : MonoBehaviour
     /// </summary>
     public int nextPage = -1;
     public int nextSubPage = -1;
+
+    /// <summary>
+    /// The pages opened in this scene, oldest first; the back key returns to the one before the last.
+    /// </summary>
+    private List<int> listPageHistory = new List<int>();
 
     void Awake()
     {
@@ -57,13 +63,25 @@ public class SceneManager : MonoBehaviour
         }
         nextPage = page;
         nextSubPage = subPage;
+        listPageHistory.Clear();
         sceneID = id;
         Application.LoadLevel(id.ToString());
     }
 
     /// <summary>
-    /// The Android back key: closes the popup, then the menu, then goes back to the scene's first
-    /// page, then to MAIN, and from MAIN asks to quit.
+    /// Called by the scene's UI manager for every page it opens.
+    /// </summary>
+    public void OnPageLoaded(int page)
+    {
+        if (listPageHistory.Count == 0 || listPageHistory[listPageHistory.Count - 1] != page)
+        {
+            listPageHistory.Add(page);
+        }
+    }
+
+    /// <summary>
+    /// The Android back key: closes the popup, then the menu, then goes back to the page before,
+    /// then to MAIN, and from MAIN asks to quit.
     /// </summary>
     public void ClickBackButton()
     {
@@ -78,43 +96,21 @@ public class SceneManager : MonoBehaviour
             return;
         }
 
-        switch (sceneID)
+        if (listPageHistory.Count > 1)
         {
-            case SceneID.MAIN:
-                if (MainUIManager.instance != null && MainUIManager.instance.GetCurPageID() != MainUIManager.PageID.HOME)
-                {
-                    MainUIManager.instance.LoadPage(MainUIManager.PageID.HOME);
-                    return;
-                }
-                break;
-            case SceneID.CLUB:
-                if (ClubUIManager.instance != null && ClubUIManager.instance.GetCurPageID() != ClubUIManager.PageID.HOME)
-                {
-                    ClubUIManager.instance.LoadPage(ClubUIManager.PageID.HOME);
-                    return;
-                }
-                break;
-            case SceneID.RANK:
-                if (RankUIManager.instance != null && RankUIManager.instance.GetCurPageID() != RankUIManager.PageID.FRIEND)
-                {
-                    RankUIManager.instance.LoadPage(RankUIManager.PageID.FRIEND);
-                    return;
-                }
-                break;
-            case SceneID.MESSAGE:
-                if (MessageUIManager.instance != null && MessageUIManager.instance.GetCurPageID() != MessageUIManager.PageID.FRIEND)
-                {
-                    MessageUIManager.instance.LoadPage(MessageUIManager.PageID.FRIEND);
-                    return;
-                }
-                break;
-            case SceneID.LOGIN:
-                if (LoginManager.instance != null && LoginManager.instance.GetCurPageID() != LoginManager.PageID.WEIBOLOGIN)
-                {
-                    LoginManager.instance.LoadPage(LoginManager.PageID.WEIBOLOGIN);
-                    return;
-                }
-                break;
+            // The page before is opened again, and so is added back by its UI manager.
+            listPageHistory.RemoveAt(listPageHistory.Count - 1);
+            int page = listPageHistory[listPageHistory.Count - 1];
+            listPageHistory.RemoveAt(listPageHistory.Count - 1);
+            switch (sceneID)
+            {
+                case SceneID.MAIN: MainUIManager.instance.LoadPage((MainUIManager.PageID)page); break;
+                case SceneID.CLUB: ClubUIManager.instance.LoadPage((ClubUIManager.PageID)page); break;
+                case SceneID.RANK: RankUIManager.instance.LoadPage((RankUIManager.PageID)page); break;
+                case SceneID.MESSAGE: MessageUIManager.instance.LoadPage((MessageUIManager.PageID)page); break;
+                case SceneID.LOGIN: LoginManager.instance.LoadPage((LoginManager.PageID)page); break;
+            }
+            return;
         }
 
         // Before sign-in there is no MAIN to go to, so TITLE and LOGIN ask to quit as MAIN does.

@@ -181,6 +181,9 @@ namespace Game.Tests
         {
             SignIn();
             Run("MainUIManager LoadPage MUSICLIST");
+            Run("MainUIManager LoadPage PROFILE");
+            Run("NativeManager BackButton_FromAndroid x");
+            Assert.Equal(MainUIManager.PageID.MUSICLIST, MainUIManager.instance.GetCurPageID());
             Run("NativeManager BackButton_FromAndroid x");
             Assert.Equal(MainUIManager.PageID.HOME, MainUIManager.instance.GetCurPageID());
 
