@@ -30,6 +30,15 @@ namespace Player
 
             ClubHome home = Child(ui.objPages[(int)ClubUIManager.PageID.HOME], "ClubHome").AddComponent<ClubHome>();
             Child(home.objClubIntro, "ClubIntroDetailUiLabel").AddComponent<UILabel>();
+            // Each featured slot holds its picture, buttons and name, so hiding an empty slot hides them all.
+            for (int i = 0; i < home.BottomDisplayObj.Length; i++)
+            {
+                Transform slot = home.BottomDisplayObj[i].transform;
+                home.BottomDisplayUit[i].transform.parent = slot;
+                home.BottomDisplayPan[i].transform.parent = slot;
+                home.BottomDisplayPan2[i].transform.parent = slot;
+                home.BottomDisplayLab[i].transform.parent = slot;
+            }
 
             Child(ui.objPages[(int)ClubUIManager.PageID.JOIN], "ClubJoin").AddComponent<Club_JoinCreat>();
             Child(ui.objPages[(int)ClubUIManager.PageID.CREATE], "ClubCreat").AddComponent<CreatController>();

@@ -62,6 +62,9 @@ namespace Player
 
             if (words.Count < 2)
                 return "error: usage <object> <method> [args...]";
+            // A payment's answer comes from the device stand-in alone, never from the input.
+            if (words[1].Key == "SnowFish_PurchaseSuccess" || words[1].Key == "SDK360PaySuccess_FromAndroid")
+                return "error: " + words[1].Key + " is the device's answer to a payment";
 
             GameObject obj = GameObject.Find(first);
             if (obj == null)

@@ -42,7 +42,9 @@ namespace Player
 
             GameObject profile = ui.objPages[(int)MainUIManager.PageID.PROFILE];
             profile.AddComponent<ProfileScript>();
-            profile.AddComponent<ProfileEditScript>();
+            EditIntroduceScript editIntroduce = profile.AddComponent<ProfileEditScript>().editIntroduce;
+            // Typing in the introduction updates its counter.
+            EventDelegate.Add(editIntroduce.uiInput.onChange, editIntroduce.UpdateTextArea);
 
             GameObject shop = ui.objPages[(int)MainUIManager.PageID.SHOP];
             shop.AddComponent<ShopScript>();

@@ -1,7 +1,8 @@
 // Stand-in for the game server, not the real server: an HttpListener on 127.0.0.1 with a data folder.
 // GET returns the file at that path in the folder (404 when missing). POST answers the command (the last
 // path segment) with replies/<command>.json from the folder as it is, or {"result":0} when there is none.
-// Each request is logged with its body to standard output and kept in Requests.
+// A multipart POST to patch/upload keeps its file under its "name" field in memory while the server runs,
+// and GET patch/photo/<name> serves it back. Each request is logged with its body to standard output and kept in Requests.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +11,8 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.WebUtilities;
+using Microsoft.Net.Http.Headers;
 
 namespace GameServer
 {
@@ -30,6 +33,9 @@ namespace GameServer
 
         /// <summary>Every request so far, oldest first; lock on the list while reading it.</summary>
         public List<ServerRequest> Requests { get; } = new List<ServerRequest>();
+
+        /// <summary>Uploaded photos by name, kept while the server runs.</summary>
+        readonly Dictionary<string, byte[]> photos = new Dictionary<string, byte[]>();
 
         /// <summary>port 0 picks a free port.</summary>
         public GameServerHost(int port, string dataFolder)
@@ -101,11 +107,9 @@ namespace GameServer
         {
             HttpListenerRequest request = context.Request;
             string path = Uri.UnescapeDataString(request.Url.AbsolutePath);
-            string body;
-            using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
-            {
-                body = reader.ReadToEnd();
-            }
+            MemoryStream content = new MemoryStream();
+            request.InputStream.CopyTo(content);
+            string body = Encoding.UTF8.GetString(content.ToArray());
 
             ServerRequest entry = new ServerRequest();
             entry.Method = request.HttpMethod;
@@ -116,15 +120,24 @@ namespace GameServer
             {
                 Requests.Add(entry);
             }
-            Console.WriteLine("[GameServer] " + entry.Method + " " + path + (body.Length > 0 ? " " + body : ""));
+            Console.WriteLine("[GameServer] " + entry.Method + " " + path + (body.Length > 0 ? " " + (path == "/patch/upload" ? content.Length + " bytes" : body) : ""));
 
             string folder = Path.GetFullPath(DataFolder);
             byte[] answer;
-            if (request.HttpMethod == "POST")
+            if (request.HttpMethod == "POST" && path == "/patch/upload")
+            {
+                KeepUpload(request.ContentType, content);
+                answer = Encoding.UTF8.GetBytes("{\"result\":0}");
+            }
+            else if (request.HttpMethod == "POST")
             {
                 string file = Path.Combine(folder, "replies", entry.Command + ".json");
                 answer = File.Exists(file) ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("{\"result\":0}");
                 context.Response.ContentType = "application/json; charset=utf-8";
+            }
+            else if (path.StartsWith("/patch/photo/") && photos.ContainsKey(path.Substring("/patch/photo/".Length)))
+            {
+                answer = photos[path.Substring("/patch/photo/".Length)];
             }
             else
             {
@@ -140,6 +153,27 @@ namespace GameServer
             context.Response.ContentLength64 = answer.Length;
             context.Response.OutputStream.Write(answer, 0, answer.Length);
             context.Response.Close();
+        }
+
+        void KeepUpload(string contentType, MemoryStream content)
+        {
+            string boundary = HeaderUtilities.RemoveQuotes(MediaTypeHeaderValue.Parse(contentType).Boundary).Value;
+            content.Position = 0;
+            MultipartReader reader = new MultipartReader(boundary, content);
+            string name = null;
+            byte[] file = null;
+            for (MultipartSection section = reader.ReadNextSectionAsync().Result; section != null; section = reader.ReadNextSectionAsync().Result)
+            {
+                ContentDispositionHeaderValue disposition = ContentDispositionHeaderValue.Parse(section.ContentDisposition);
+                MemoryStream part = new MemoryStream();
+                section.Body.CopyTo(part);
+                if (disposition.FileName.HasValue) file = part.ToArray();
+                else if (HeaderUtilities.RemoveQuotes(disposition.Name).Value == "name") name = Encoding.UTF8.GetString(part.ToArray());
+            }
+            if (name != null && file != null)
+            {
+                photos[name] = file;
+            }
         }
     }
 }

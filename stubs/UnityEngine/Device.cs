@@ -68,7 +68,7 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args)
         {
             Debug.Log("AndroidJavaObject.Call: " + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")");
-            if ((methodName == "SnowFish_U2N_1" || methodName == "SnowFishBuy") && args != null && args.Length > 0 && args[0] is int && (int)args[0] == 3)
+            if (methodName == "SnowFish_U2N_1" && args != null && args.Length > 0 && args[0] is int && (int)args[0] == 3)
             {
                 bool ok = paid;
                 string answer = ok ? "SnowFish_PurchaseSuccess" : "SnowFish_PurchaseFailed";

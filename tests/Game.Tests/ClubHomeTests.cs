@@ -47,6 +47,7 @@ namespace Game.Tests
             Assert.Contains("ClubMainNumber_2: 12 名", screen);
             Assert.Equal(new[] { "5", "1000", "3" }, new[] { Number(3), Number(4), Number(5) });
             Assert.Contains("BottomDisplayLab_0: [25a5ff]Boss", screen);
+            Assert.DoesNotContain("BottomDisplayLab_1", screen);    // the empty slots hide their labels
             Assert.True(Home.ClubMasterMenu.activeSelf);
             Assert.True(Home.Button_ClubMedalDonate.activeSelf);
             Assert.False(Home.Button_ClubJoin.activeSelf);

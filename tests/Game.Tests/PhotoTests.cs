@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using Raldavik;
 using UnityEngine;
 using Xunit;
@@ -19,11 +18,13 @@ namespace Game.Tests
             return b;
         }
 
-        // The picture that the Android side hands back after the crop.
+        // The picture that the Android side hands back after the crop: the start of a 400×300 JPEG.
         static string Cropped()
         {
             string path = Path.Combine(Application.persistentDataPath, "crop.jpg");
-            File.WriteAllText(path, "JPEGDATA");
+            byte[] b = new byte[24];
+            new byte[] { 0xFF, 0xD8, 0xFF, 0xC0, 0, 17, 8, 1, 44, 1, 144 }.CopyTo(b, 0);
+            File.WriteAllBytes(path, b);
             return path;
         }
 
@@ -39,14 +40,13 @@ namespace Game.Tests
             Assert.Contains("AndroidJavaObject.Call: MyPhotoCrop(1, 1)", Log);
 
             Run("NativeManager MyPhotoCropDone_FromAndroid " + Cropped());
-            Assert.Contains("JPEGDATA", Requests.Single(r => r.Path == "/patch/upload").Body);
             string name = Body("club_photo_edit")["club_photo"].ToString();
             Assert.EndsWith(".jpg", name);
             Assert.Equal(name, GAME_DATA.club_photo);
             Assert.Equal(name, GAME_DATA.dicClubDetailList[5].club_photo);
-            // The new name is asked of the photo server; the placeholder stands until it is there.
-            Assert.Contains(Log, l => l.Contains("/patch/photo/" + name));
-            Assert.Equal("default_club_photo", Find<ClubHome>("ClubHome").MainPhoto.mainTexture.name);
+            // The uploaded picture comes back from the photo server under its new name, at its own size.
+            Assert.Equal(300, Find<ClubHome>("ClubHome").MainPhoto.mainTexture.height);
+            Assert.Equal(400, Find<ClubHome>("ClubHome").MainPhoto.mainTexture.width);
         }
 
         [Fact]

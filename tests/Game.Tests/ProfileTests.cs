@@ -89,8 +89,7 @@ namespace Game.Tests
             Run("PopupManager ClickOK");
 
             Run("PROFILE ClickEditIntroduce");
-            Run("editIntroduce/uiInput set_value Hello there");
-            Run("editIntroduce UpdateTextArea");
+            Run("editIntroduce/uiInput set_value Hello there");        // the input's change event counts
             Assert.Equal("11 / 120", Find<UILabel>("lblTextLimit").text);
             Run("PROFILE ClickIntroduceOK");
             Assert.Equal("Hello there", Body("profile_introduction_edit")["introduction"].ToString());

@@ -26,11 +26,15 @@ namespace Game.Tests
             Assert.Equal(555, Body("store_diamond_buy_fail").Value<long>("order_id"));
             Assert.Equal(GAME_DATA.dicIngameMessage[11], Popup);
             Assert.Equal(0, GAME_DATA.diamond);
-            Assert.DoesNotContain("store_diamond_buy_check", Commands);
             Run("PopupManager ClickOK");
+            // A payment's answer comes from the device alone: typed, it is refused.
+            Reply("store_diamond_buy_check", "{\"result\":0,\"item_code\":101,\"status\":1,\"point\":7,\"diamond\":60,\"cash_exp\":100}");
+            Assert.StartsWith("error:", Run("NativeManager SnowFish_PurchaseSuccess x"));
+            Assert.StartsWith("error:", Run("NativeManager SDK360PaySuccess_FromAndroid x"));
+            Assert.DoesNotContain("store_diamond_buy_check", Commands);
+            Assert.Equal(0, GAME_DATA.diamond);
 
             AndroidJavaObject.SetPaidForTest(true);
-            Reply("store_diamond_buy_check", "{\"result\":0,\"item_code\":101,\"status\":1,\"point\":7,\"diamond\":60,\"cash_exp\":100}");
             Run("MainUIManager/SHOP ClickBuy 0");
             Assert.Equal(101, Body("store_diamond_buy_check").Value<int>("item_code"));
             Assert.Equal(60, GAME_DATA.diamond);
@@ -56,6 +60,22 @@ namespace Game.Tests
             Assert.Equal(101, Body("store_diamond_buy_check_fail").Value<int>("item_code"));
             Assert.Equal(GAME_DATA.dicIngameMessage[12], Popup);
             Assert.Equal(0, GAME_DATA.diamond);
+        }
+
+        [Fact]
+        public void A360AuthCodeSetsUpTheSdkWithItsChannelThenPaysTheOrderOnce()
+        {
+            Order();
+            IAP_DATA.order_itemcode = 101;
+            IAP_DATA.order_id = 555;
+            Reply("channel_info_360", "{\"result\":0,\"access_token\":\"tok\",\"channel_id\":5,\"channel_name\":\"ch\",\"channel_avatar\":\"av\"}");
+            Run("NativeManager SDK360AuthCode_FromAndroid code1");
+
+            Assert.Equal("code1", (string)Body("channel_info_360")["auth_code"]);
+            Assert.Equal("tok", IAP_DATA.access_token);
+            Assert.Contains("AndroidJavaObject.Call: SnowFishBuy(3, tok,5,ch,av,)", Log);
+            Assert.Contains(Log, l => l.StartsWith("AndroidJavaObject.Call: SnowFish_U2N_1(3, 6,Diamonds S,1,1001|555,"));
+            Assert.Single(Commands.FindAll(c => c == "store_diamond_buy_fail"));
         }
     }
 }

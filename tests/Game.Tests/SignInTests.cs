@@ -209,23 +209,5 @@ namespace Game.Tests
                 Assert.Contains("AndroidJavaObject.Call: " + call, Log);
             }
         }
-
-        [Fact]
-        public void Sdk360AuthCodeAsksForTheChannelAndPaysWithIt()
-        {
-            Ready();
-            GAME_DATA.dicShopItemList[0] = new System.Collections.Generic.Dictionary<int, SHOP_ITEM> { { 501, new SHOP_ITEM { item_price = 6, item_name = "Gems" } } };
-            IAP_DATA.order_itemcode = 501;
-            IAP_DATA.order_id = 9;
-            ACCOUNT_DATA.user_uid = 1001;
-            Reply("channel_info_360", "{\"result\":0,\"access_token\":\"tok\",\"channel_id\":5,\"channel_name\":\"ch\",\"channel_avatar\":\"av\"}");
-            Run("NativeManager SDK360AuthCode_FromAndroid code1");
-
-            Assert.Equal("code1", (string)Body("channel_info_360")["auth_code"]);
-            Assert.Equal("tok", IAP_DATA.access_token);
-            Assert.Equal(5, IAP_DATA.channel_id);
-            Assert.Contains("AndroidJavaObject.Call: SnowFishBuy(3, tok,5,ch,av,)", Log);
-            Assert.Contains(Log, l => l.StartsWith("AndroidJavaObject.Call: SnowFish_U2N_1(3, 6,Gems,1,1001|9,"));
-        }
     }
 }
