@@ -302,6 +302,7 @@ public class RaldavikServer : MonoBehaviour
 
     public void RequestProfilePhotoSlotBuy()
     {
+        slotBuyBeforeDiamond = GAME_DATA.diamond;
         Request(RaldavikProtocol.POST_PROFILE_PHOTO_SLOT_BUY);
     }
 
@@ -620,6 +621,7 @@ public class RaldavikServer : MonoBehaviour
 
     public void RequestGetFriendSlotBuy(int count)
     {
+        slotBuyBeforeDiamond = GAME_DATA.diamond;
         Request(RaldavikProtocol.POST_FRIEND_SLOT_BUY, "count", count);
     }
 
@@ -865,12 +867,18 @@ public class RaldavikServer : MonoBehaviour
         RequestLog(RaldavikProtocol.POST_LOG_GAME_ITEM_BUY, log, desc);
     }
 
+    // The diamonds before the last slot buy; its log's price is what the reply's balance is below it.
+    int slotBuyBeforeDiamond;
+
     void RequestLogSlotBuy(string cmd, int slot)
     {
+        LOG_SlotBuy log = new LOG_SlotBuy();
+        log.slot_price = slotBuyBeforeDiamond - GAME_DATA.diamond;
+
         DESC_SlotBuy desc = new DESC_SlotBuy();
         desc.SlotNum = slot.ToString();
-        desc.UseGoods = "diamond:" + GAME_DATA.diamond;
-        RequestLog(cmd, new LOG_SlotBuy(), desc);
+        desc.UseGoods = "diamond:" + log.slot_price;
+        RequestLog(cmd, log, desc);
     }
 
     public void RequestLogPhotoSlotBuy(int slot)

@@ -187,6 +187,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SlotBuyLogCarriesTheDiamondsTheBuyTook()
+        {
+            SignIn();
+            Raldavik.GAME_DATA.diamond = 77;
+            Reply("profile_photo_slot_buy", "{\"result\":0,\"diamond\":57,\"photo_slot_count\":2}");
+            Run("NetworkManager GetProfilePhotoSlotBuy");
+
+            var body = Body("log_photo_slot_buy");
+            Assert.Equal(20, (int)body["slot_price"]);
+            var desc = Newtonsoft.Json.Linq.JObject.Parse((string)body["log_desc"]);
+            Assert.Equal("2", (string)desc["SlotNum"]);
+            Assert.Equal("diamond:20", (string)desc["UseGoods"]);
+        }
+
+        [Fact]
         public void FailedLogDoesNotDisturbPlay()
         {
             SignIn();
