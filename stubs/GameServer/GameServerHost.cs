@@ -34,7 +34,7 @@ namespace GameServer
         /// <summary>Every request so far, oldest first; lock on the list while reading it.</summary>
         public List<ServerRequest> Requests { get; } = new List<ServerRequest>();
 
-        /// <summary>Uploaded photos by name, kept while the server runs.</summary>
+        /// <summary>Uploaded photos by their path, patch/photo/<name>, kept while the server runs.</summary>
         readonly Dictionary<string, byte[]> photos = new Dictionary<string, byte[]>();
 
         /// <summary>port 0 picks a free port.</summary>
@@ -120,26 +120,22 @@ namespace GameServer
             {
                 Requests.Add(entry);
             }
-            Console.WriteLine("[GameServer] " + entry.Method + " " + path + (body.Length > 0 ? " " + (path == "/patch/upload" ? content.Length + " bytes" : body) : ""));
+            bool upload = request.HttpMethod == "POST" && path == "/patch/upload";
+            Console.WriteLine("[GameServer] " + entry.Method + " " + path + (body.Length > 0 ? " " + (upload ? content.Length + " bytes" : body) : ""));
+            if (upload)
+            {
+                KeepUpload(request.ContentType, content);
+            }
 
             string folder = Path.GetFullPath(DataFolder);
             byte[] answer;
-            if (request.HttpMethod == "POST" && path == "/patch/upload")
-            {
-                KeepUpload(request.ContentType, content);
-                answer = Encoding.UTF8.GetBytes("{\"result\":0}");
-            }
-            else if (request.HttpMethod == "POST")
+            if (request.HttpMethod == "POST")
             {
                 string file = Path.Combine(folder, "replies", entry.Command + ".json");
                 answer = File.Exists(file) ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("{\"result\":0}");
                 context.Response.ContentType = "application/json; charset=utf-8";
             }
-            else if (path.StartsWith("/patch/photo/") && photos.ContainsKey(path.Substring("/patch/photo/".Length)))
-            {
-                answer = photos[path.Substring("/patch/photo/".Length)];
-            }
-            else
+            else if (!photos.TryGetValue(path, out answer))
             {
                 string file = Path.GetFullPath(Path.Combine(folder, path.TrimStart('/')));
                 if (!file.StartsWith(folder + Path.DirectorySeparatorChar) || !File.Exists(file))
@@ -172,7 +168,7 @@ namespace GameServer
             }
             if (name != null && file != null)
             {
-                photos[name] = file;
+                photos["/patch/photo/" + name] = file;
             }
         }
     }
