@@ -406,7 +406,7 @@ public class ClubHome : MonoBehaviour
         PhotoManager.instance.GetPhoto(PhotoString, MainPhoto,(int)PhotoManager.TYPE.CLUB);
 
         // 등록완료 후 팝업설정 변경
-        PopupManager.instance.OpenPopup(Raldavik.GAME_DATA.dicIngameMessage[24], OnRegisterPhoto);
+        PopupManager.instance.OpenPopup(Raldavik.GAME_DATA.dicIngameMessage[53]);
     }
 
     public void ClubPhotoEditComplete(string savingName)

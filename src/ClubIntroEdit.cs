@@ -30,8 +30,7 @@ public class ClubIntroEdit : MonoBehaviour
 
     public void Button_ClubIntroEdit_OK()
     {
-        // Blocks repeat sends until the server answers. If no answer comes, the button stays
-        // locked.
+        // Blocks repeat sends until the server answers, with the new text or with an error.
         if(ButtonDisable == true)
             return;
 
@@ -69,6 +68,12 @@ public class ClubIntroEdit : MonoBehaviour
 
         //메뉴닫음
         PopupMenuScript.instance.Clear();
+    }
+
+    public void ServerIntroEditFail()
+    {
+        UIInput_IntroEdit.value = ChangedIntroText;
+        ButtonDisable = false;
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class ClubMemberListCell : cUIScrollListBase {
@@ -34,13 +35,14 @@ public class ClubMemberListCell : cUIScrollListBase {
         Type[1].SetActive(false);
         Type[2].SetActive(false);
 
-        // Gender 3 uses Type[1] and gender 4 uses Type[2]. Real members, including gender 2, use
+        // Gender 2 uses Type[1], and the page rows (3 and 4) use Type[2]. Other members use
         // Type[0].
         switch (item.gender)
         {
-            case 3:
+            case 2:
                 Type[1].SetActive(true);
                 break;
+            case 3:
             case 4:
                 Type[2].SetActive(true);
                 break;
@@ -55,7 +57,7 @@ public class ClubMemberListCell : cUIScrollListBase {
 			vip.SetLevel(UtilManager.instance.GetCashLevelFromCashExp(item.cash_exp));
 
             string _locationString;
-			float distance = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+			float distance = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 			// Distance is capped at 9999, and from 1000 up it is rounded up to a whole number. A
 			// value within 0.1 above a whole number prints with no decimal, for example 12.05 as
 			// "12Km" and 12.3 as "12.3Km".

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.Text;
 using Raldavik;
@@ -118,7 +119,7 @@ public class FriendListObjectScript : cUIScrollListBase {
             string area = ResourceManager.instance.listStrLocation[item.areano - 1];
             // latitude and longitude must be numeric strings, because float.Parse throws on
             // anything else.
-            float distance = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float distance = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
             // Distances above 9999 show as 9999. Distances from 1000 upward are rounded up to
             // whole km, for example 1234.5 becomes 1235.
             if (distance > 9999.0f)

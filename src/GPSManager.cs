@@ -393,9 +393,9 @@ public class GPSManager : MonoBehaviour
 	{
 		double theta = _long1-_long2;
 		double dist = System.Math.Sin(deg2rad(_lat1)) * System.Math.Sin(deg2rad(_lat2)) + System.Math.Cos(deg2rad(_lat1)) * System.Math.Cos(deg2rad(_lat2)) * System.Math.Cos(deg2rad(theta));
-		// Rounding can push the cosine just past 1 for points that are the same or very close, and
-		// Acos then returns NaN.
-		dist = System.Math.Acos(dist);
+		// Rounding can push the cosine just past 1 for points that are the same or very close, so
+		// it is capped at 1 before Acos, which returns NaN above it.
+		dist = System.Math.Acos(System.Math.Min(dist, 1.0));
 		dist = rad2deg(dist);
 		dist = dist * 60 * 1.1515 ;
 		dist = dist * 1.609344 ;

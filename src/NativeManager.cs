@@ -46,9 +46,9 @@ public class NativeManager : MonoBehaviour
 
 	void Start() 
 	{
-		// The activity is fetched on every platform except the Windows editor; the calls that use
-		// AndroidActivity expect it to be set here.
-		if (Application.platform != RuntimePlatform.WindowsEditor)
+		// The activity is fetched on Android only; the calls that use AndroidActivity expect it to be
+		// set here.
+		if (Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");

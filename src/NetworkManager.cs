@@ -2063,7 +2063,7 @@ public class NetworkManager : MonoBehaviour
                             // popularity, using the week-adjusted value.
                             if (Raldavik.ACCOUNT_DATA.user_uid == user.user_uid)
                             {
-                                Raldavik.GAME_DATA.gamescore = user.gamescore;
+                                Raldavik.GAME_DATA.gamescore = user.top_game_score;
                                 Raldavik.GAME_DATA.popularity = user.popularity;
                             }
                             Raldavik.GAME_DATA.listFriendRanking.Add(user);
@@ -2994,6 +2994,12 @@ public class NetworkManager : MonoBehaviour
     {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         sb.AppendFormat("server error : cmd={0}, errCode={1}, emsg={2}", cmd, errCode, emsg);
+
+        // A refused club introduction goes back into its input, and its OK button sends again.
+        if (cmd == RaldavikProtocol.POST_CLUB_INTRODUCTION_EDIT)
+        {
+            GameObject.Find("PopupMenu").GetComponentInChildren<ClubIntroEdit>().ServerIntroEditFail();
+        }
 
         switch (errCode)
         {

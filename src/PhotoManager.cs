@@ -159,7 +159,7 @@ public class PhotoManager : MonoBehaviour
             GameObject objClubHome = GameObject.Find("ClubHome");
             if (objClubHome != null)
             {
-                objClubHome.GetComponent<ClubHome>().ClubPhotoEditComplete(uploadName);
+                objClubHome.GetComponent<ClubHome>().PhotoUpLoadCompleted(uploadName);
             }
             return;
         }

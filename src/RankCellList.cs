@@ -1,3 +1,4 @@
+using System.Globalization;
 using Raldavik;
 using UnityEngine;
 
@@ -203,9 +204,9 @@ public class RankCellList : cUIScrollListBase {
             Label_Rank.text = string.Format("{0:00}", item.rank);
             Label_UserName.text = item.nickname;
 
-            // latitude and longitude arrive as strings; float.Parse uses the current culture and
-            // throws on empty or malformed text, which aborts the rest of this row.
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            // latitude and longitude arrive as dot-decimal strings whatever the device culture;
+            // float.Parse throws on empty or malformed text, which aborts the rest of this row.
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             // Distances above 9999 are capped at 9999, and from 1000 up they are rounded up to
             // whole numbers, so 1234.2 becomes 1235. Below 1000 the fraction is kept.
@@ -263,7 +264,7 @@ public class RankCellList : cUIScrollListBase {
             T2_Label_Rank.text = string.Format("{0:00}", item.rank);
             T2_Label_UserName.text = item.nickname;
 
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             if (fDist > 9999.0f)
                 fDist = 9999.0f;
@@ -367,7 +368,7 @@ public class RankCellList : cUIScrollListBase {
             Label_Rank.text = string.Format("{0:00}", item.rank);
             Label_UserName.text = item.nickname;
 
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             if (fDist > 9999.0f)
                 fDist = 9999.0f;
@@ -415,7 +416,7 @@ public class RankCellList : cUIScrollListBase {
             T2_Label_Rank.text = string.Format("{0:00}", item.rank);
             T2_Label_UserName.text = item.nickname;
 
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             if (fDist > 9999.0f)
                 fDist = 9999.0f;
@@ -463,7 +464,7 @@ public class RankCellList : cUIScrollListBase {
             T5_Label_Rank.text = string.Format("{0:00}", item.rank);
             T5_Label_UserName.text = item.nickname;
 
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             if (fDist > 9999.0f)
                 fDist = 9999.0f;
@@ -512,7 +513,7 @@ public class RankCellList : cUIScrollListBase {
             Label_Rank.text = string.Format("{0:00}", item.rank);
             Label_UserName.text = item.nickname;
 
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             if (fDist > 9999.0f)
                 fDist = 9999.0f;
@@ -560,7 +561,7 @@ public class RankCellList : cUIScrollListBase {
             T2_Label_Rank.text = string.Format("{0:00}", item.rank);
             T2_Label_UserName.text = item.nickname;
 
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             if (fDist > 9999.0f)
                 fDist = 9999.0f;
@@ -609,7 +610,7 @@ public class RankCellList : cUIScrollListBase {
             T6_Label_Rank.text = string.Format("{0:00}", item.rank);
             T6_Label_UserName.text = item.nickname;
 
-            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude), float.Parse(item.longitude));
+            float fDist = GPSManager.instance.GetDistanceFromMe(float.Parse(item.latitude, CultureInfo.InvariantCulture), float.Parse(item.longitude, CultureInfo.InvariantCulture));
 
             if (fDist > 9999.0f)
                 fDist = 9999.0f;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class RankCellListMaster : MonoBehaviour
@@ -56,7 +57,7 @@ public class RankCellListMaster : MonoBehaviour
 		if(RankUIManager.instance.pageID == RankUIManager.PageID.NEAR && Raldavik.GAME_DATA.gender == 2 || 
 				RankUIManager.instance.pageID == RankUIManager.PageID.NEAR_2 && Raldavik.GAME_DATA.gender == 1)
 		{
-			int index = 0;
+			int index = -1;
 			// Scroll rows are named by their index in the list, so the position found here is also
 			// the child name looked up below.
 			for(int i=0; i<Raldavik.GAME_DATA.listFriendNearbyOtherGender.Count; i++)
@@ -79,7 +80,7 @@ public class RankCellListMaster : MonoBehaviour
 		if(RankUIManager.instance.pageID == RankUIManager.PageID.NEAR && Raldavik.GAME_DATA.gender == 1 || 
 				RankUIManager.instance.pageID == RankUIManager.PageID.NEAR_2 && Raldavik.GAME_DATA.gender == 2)
 		{
-			int index = 0;
+			int index = -1;
 			for(int i=0; i<Raldavik.GAME_DATA.listFriendNearbyEqualGender.Count; i++)
 			{
 				if(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].user_uid == Raldavik.FLAG.AddFriendUid)
@@ -192,8 +193,8 @@ public class RankCellListMaster : MonoBehaviour
 					// and that aborts the whole rebuild.
 					for (int i = 0; i < RequestUserNumber; i++)
 					{
-						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].latitude);
-						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].longitude);
+						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].latitude, CultureInfo.InvariantCulture);
+						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].longitude, CultureInfo.InvariantCulture);
 						Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].distance = GPSManager.instance.GetDistanceFromMe(GPS_Lat1, GPS_Lng1);
 					}
 					
@@ -206,8 +207,8 @@ public class RankCellListMaster : MonoBehaviour
 					
 					for (int i = 0; i < RequestUserNumber; i++)
 					{
-						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].latitude);
-						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].longitude);
+						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].latitude, CultureInfo.InvariantCulture);
+						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].longitude, CultureInfo.InvariantCulture);
 						Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].distance = GPSManager.instance.GetDistanceFromMe(GPS_Lat1, GPS_Lng1);
 					}
 					
@@ -227,8 +228,8 @@ public class RankCellListMaster : MonoBehaviour
 					
 					for (int i = 0; i < RequestUserNumber; i++)
 					{
-						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].latitude);
-						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].longitude);
+						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].latitude, CultureInfo.InvariantCulture);
+						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].longitude, CultureInfo.InvariantCulture);
 						Raldavik.GAME_DATA.listFriendNearbyOtherGender[i].distance = GPSManager.instance.GetDistanceFromMe(GPS_Lat1, GPS_Lng1);
 					}
 					
@@ -242,8 +243,8 @@ public class RankCellListMaster : MonoBehaviour
 					
 					for (int i = 0; i < RequestUserNumber; i++)
 					{
-						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].latitude);
-						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].longitude);
+						float GPS_Lat1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].latitude, CultureInfo.InvariantCulture);
+						float GPS_Lng1 = float.Parse(Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].longitude, CultureInfo.InvariantCulture);
 						Raldavik.GAME_DATA.listFriendNearbyEqualGender[i].distance = GPSManager.instance.GetDistanceFromMe(GPS_Lat1, GPS_Lng1);
 					}
 					

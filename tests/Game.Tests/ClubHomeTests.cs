@@ -1,3 +1,4 @@
+using System.Linq;
 using Raldavik;
 using Xunit;
 
@@ -90,9 +91,17 @@ namespace Game.Tests
         {
             OpenOwnClub(10);
 
+            Reply("club_introduction_edit", "{\"result\":7777}");
             Run("ClubHome Button_ClubIntroEdit");
             Run("CLUB_INTRO/UIInput_IntroEdit set_value no shit here");
             Run("CLUB_INTRO Button_ClubIntroEdit_OK");
+            // A refused edit gives the text back, and OK sends it again.
+            Assert.Equal("no shit here", Find<UIInput>("CLUB_INTRO/UIInput_IntroEdit").value);
+            Run("PopupManager ClickOK");
+            Reply("club_introduction_edit", "{\"result\":0}");
+            Run("CLUB_INTRO Button_ClubIntroEdit_OK");
+
+            Assert.Equal(2, Commands.Count(c => c == "club_introduction_edit"));
 
             Assert.Equal("no shit here", (string)Body("club_introduction_edit")["introduction"]);
             Assert.Equal("no **** here", Number(1));

@@ -41,11 +41,11 @@ namespace Game.Tests
             return Rows.Find(i.ToString()).GetComponent<ClubMemberListCell>();
         }
 
-        // "member", "prev" or "next" for each shown row.
+        // "male", "female" or "page" for the shown rows, each kind once, in the order first shown.
         static string Kinds()
         {
             return string.Join(",", Enumerable.Range(0, Rows.childCount).Select(i =>
-                Row(i).Type[1].activeSelf ? "prev" : Row(i).Type[2].activeSelf ? "next" : "member").Distinct());
+                Row(i).Type[2].activeSelf ? "page" : Row(i).Type[1].activeSelf ? "female" : "male").Distinct());
         }
 
         [Fact]
@@ -57,15 +57,15 @@ namespace Game.Tests
 
             Assert.Equal(1, Body("club_member_list")["page"]);
             Assert.Equal(21, Rows.childCount);
-            Assert.Equal("member,next", Kinds());
+            Assert.Equal("female,page", Kinds());
 
             MemberListReply("club_member_list", 21, 19);
             Run("UserList/objScrollView/20/CML MemberListNextClick");
 
             Assert.Equal(2, Body("club_member_list")["page"]);
             Assert.Equal(21, Rows.childCount);
-            Assert.Equal("prev,member,next", Kinds());
-            Assert.True(Row(0).Type[1].activeSelf);
+            Assert.Equal("page,female", Kinds());
+            Assert.True(Row(0).Type[2].activeSelf);
             Assert.False(Row(0).boxCollider.enabled);
             Assert.Equal("UserIndex:5021", Row(1).label.text);
             Assert.Equal("UserIndex:5039", Row(19).label.text);
@@ -76,7 +76,8 @@ namespace Game.Tests
 
             Assert.Equal(3, Body("club_member_list")["page"]);
             Assert.Equal(12, Rows.childCount);
-            Assert.Equal("prev,member", Kinds());
+            Assert.Equal("page,female", Kinds());
+            Assert.True(Row(11).Type[1].activeSelf);
 
             Run("UserList/objScrollView/0/CML MemberListPrevClick");
             Assert.Equal(2, Body("club_member_list")["page"]);
@@ -92,6 +93,7 @@ namespace Game.Tests
             Run("UserList FirstCall false");
 
             Assert.Equal(2, Rows.childCount);
+            Assert.Equal("male,female", Kinds());
             Assert.Equal("[25a5ff]M1", Row(0).Label_UserName.text);
             Assert.Equal("UserCoverBig", Row(0).Sprite_SexCover.spriteName);
             Assert.Equal("3", Row(0).Label_UserLevel.text);

@@ -40,6 +40,11 @@ namespace Game.Tests
             Assert.Equal(111.2, double.Parse(Run("GPSManager GetDistanceFromMe 38.5 127"), System.Globalization.CultureInfo.InvariantCulture), 1);
             Run("SceneManager LoadScene MESSAGE");
             Assert.StartsWith("111.2Km", Find<UILabel>("lblUserProfile").text);
+
+            // At the player's own spot rounding puts the cosine just above 1; the distance is still 0.
+            Environment.SetEnvironmentVariable("GAME_LOCATION", "37.7,127.0");
+            Run("GPSManager GetLocation 20");
+            Assert.Equal("0", Run("GPSManager GetDistanceFromMe 37.7 127"));
         }
 
         [Fact]

@@ -47,6 +47,10 @@ namespace Game.Tests
             // The uploaded picture comes back from the photo server under its new name, at its own size.
             Assert.Equal(300, Find<ClubHome>("ClubHome").MainPhoto.mainTexture.height);
             Assert.Equal(400, Find<ClubHome>("ClubHome").MainPhoto.mainTexture.width);
+            // The upload ends with a notice; its OK opens no gallery again.
+            Assert.Equal(GAME_DATA.dicIngameMessage[53], Popup);
+            Run("PopupManager ClickOK");
+            Assert.Single(Log, l => l.Contains("MyPhotoCrop(1, 1)"));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
 using Xunit;
@@ -62,6 +63,30 @@ namespace Game.Tests
             Run("PopupManager ClickOK");
             Assert.Equal(2003, (long)Body("friend_add")["friend_uid"]);
             Assert.True(Find<RankCellList>(Rows + "0").T3_Button_FriendDelete.activeSelf);
+        }
+
+        [Fact]
+        public void NearbyDotCoordinatesAreReadTheSameOnADeviceWithADecimalComma()
+        {
+            CultureInfo device = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                EnterRank();
+                ReplyList("friend_nearby_other_gender", User(2002, "Far", 0, "38.5"), User(2003, "Near", 0, "37.6"));
+                Run("RankSubMenuTap Click_ClubTap_NearUser");
+
+                string screen = Run("dump");
+                Assert.Contains(Rows + "0/T3_Label_UserInfo: 25  Aries 11,1Km", screen);
+                Assert.Contains(Rows + "1/T3_Label_UserInfo: 25  Aries 111,2Km", screen);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = device;
+            }
         }
 
         [Fact]

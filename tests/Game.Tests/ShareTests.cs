@@ -81,10 +81,14 @@ namespace Game.Tests
             Assert.Contains("Social.Authorize: WEIXIN_CIRCLE", Log);
             Assert.Contains("Social.DirectShare: WEIXIN_CIRCLE Hello", Log);
             Assert.Contains("Post OK", Log);
+            // Once authorized, the next post goes straight to WeChat moments.
+            Run("NativeManager UMSocialWeChatPost Again");
+            Assert.Single(Log, l => l.StartsWith("Social.Authorize"));
+            Assert.Contains("Social.DirectShare: WEIXIN_CIRCLE Again", Log);
 
             Run("NativeManager UMSocialMultiPost Hello all");
             Assert.Contains("Social.OpenShareWithImagePath: SINA,WEIXIN,WEIXIN_CIRCLE Hello all", Log);
-            Assert.Equal(2, Log.Count(l => l == "Post OK"));
+            Assert.Equal(3, Log.Count(l => l == "Post OK"));
         }
 
         [Fact]
