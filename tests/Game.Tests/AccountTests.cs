@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 10: new profile, guest to Weibo conversion, withdrawal.
+    // New profile, guest to Weibo conversion, withdrawal.
     public class AccountTests : GameTest
     {
         const string LoginOk = "{\"result\":0,\"session_id\":\"s2\",\"user_uid\":2002,\"dbno\":3,\"CardData\":[]}";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 12: notices, event banners, the daily check, the daily reward and coupons.</summary>
+    /// <summary>Notices, event banners, the daily check, the daily reward and coupons.</summary>
     public class EventTests : GameTest
     {
         // The first bytes of a PNG of that size: all that the texture stand-in reads.

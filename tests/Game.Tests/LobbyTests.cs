@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 11: the lobby reply on the home screen, the club info and the recommended players.</summary>
+    /// <summary>The lobby reply on the home screen, the club info and the recommended players.</summary>
     public class LobbyTests : GameTest
     {
         static void RecommendReply(params string[] users)

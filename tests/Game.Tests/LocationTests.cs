@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 27: GPSManager's fixes, its retry and the distances shown in kilometres.</summary>
+    /// <summary>GPSManager's fixes, its retry and the distances shown in kilometres.</summary>
     public class LocationTests : GameTest
     {
         public LocationTests()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issues 15 (the music list) and 16 (buying songs and playing them).
+    // The music list, buying songs and playing them.
     public class MusicTests : GameTest
     {
         const string Top1 = "{\"result\":0,\"result_cnt\":1,\"UserListData\":[\"{\\\"nickname\\\":\\\"Top\\\",\\\"gamescore\\\":999}\"]}";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 4 (the network layer) and issue 8 (start-up server check, server error messages).
+    // The network layer, the start-up server check and the server's error messages.
     public class NetworkTests : GameTest
     {
         object replyData;
@@ -135,7 +135,7 @@ namespace Game.Tests
             Assert.True(NetworkManager.instance.IsServerOK());
         }
 
-        // Issue 29: play and purchase logs.
+        // Play and purchase logs.
         [Fact]
         public void LoginLogCarriesTheAccountAndItsDescription()
         {

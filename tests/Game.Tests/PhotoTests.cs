@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 14: photos fetched from the photo server, and the gallery's pick uploaded as a club or profile photo.</summary>
+    /// <summary>Photos fetched from the photo server, and the gallery's pick uploaded as a club or profile photo.</summary>
     public class PhotoTests : GameTest
     {
         // The first bytes of a PNG of that size: all that the texture stand-in reads.

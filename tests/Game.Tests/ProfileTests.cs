@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 13: profiles viewed and edited, the detail cache, photo slots and hearts.</summary>
+    /// <summary>Profiles viewed and edited, the detail cache, photo slots and hearts.</summary>
     public class ProfileTests : GameTest
     {
         static void ProfileReply(long uid, string fields)

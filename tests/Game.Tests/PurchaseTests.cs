@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 18: buying diamonds through the device's payment.
+    // Buying diamonds through the device's payment.
     public class PurchaseTests : GameTest
     {
         // Signs in and opens the diamond shop, which loads the list SnowFishBuy(2) reads; then orders item 101.

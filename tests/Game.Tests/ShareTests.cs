@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 28: posts to Weibo, WeChat moments and several platforms, through the share and sign-in stand-in.</summary>
+    /// <summary>Posts to Weibo, WeChat moments and several platforms, through the share and sign-in stand-in.</summary>
     public class ShareTests : GameTest, IDisposable
     {
         static string Screenshot

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 17: shop, inventory and spirit cards.
+    // Shop, inventory and spirit cards.
     public class ShopTests : GameTest
     {
         static string Items(int category, string items)

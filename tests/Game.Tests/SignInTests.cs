@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 9: sign-in through the channel SDK, Weibo, UC and as a guest, with the checked errors.
+    // Sign-in through the channel SDK, Weibo, UC and as a guest, with the checked errors.
     public class SignInTests : GameTest
     {
         const string SdkLogin = "NativeManager SnowFish_LoginRequest P1|{E7FDED80-15C8FD56}|u1001|t1|";
@@ -163,7 +163,7 @@ namespace Game.Tests
             Assert.Equal(SceneManager.SceneID.MAIN, SceneManager.instance.GetCurSceneID());
         }
 
-        // Issue 30: the Android side's other calls.
+        // The Android side's other calls.
         [Fact]
         public void WeiboUidFromAndroidIsSavedAndAsksForAuthInfo()
         {

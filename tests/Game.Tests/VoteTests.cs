@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 26: singer vote.
+    // Singer vote.
     public class VoteTests : GameTest
     {
         const string Votes = "{\"result\":0,\"VotePeriod\":1,\"arrSingerVoteData\":[\"{\\\"singer_idx\\\":4,\\\"vote_count\\\":VOTES}\"]}";
