@@ -73,7 +73,7 @@ public class ClubHome : MonoBehaviour
 
     private void SetClubHomeData()
     {
-        long _clubid = (long)Raldavik.FLAG.club_home_id;
+        long _clubid = Raldavik.FLAG.club_home_id;
         Debug.Log("ClubHome -> SetClubHomeData() -> _clubid : " + _clubid);
 
 		// The detail for this club must already be cached. Indexing a missing id throws

@@ -134,8 +134,7 @@ public class ClubMemberListMaster : MonoBehaviour
               if(0 <= index && index < count)
               {
                   Debug.Log("ORIGINAL -> index : " + index);
-                  Raldavik.USER_PROFILE up = null;
-                  up = Raldavik.GAME_DATA.listClubMemberList[index];
+                  Raldavik.USER_PROFILE up = Raldavik.GAME_DATA.listClubMemberList[index];
 
                   script.UpdateData(up);
               }

@@ -49,7 +49,7 @@ public class EventScript : MonoBehaviour {
                 isChanged = true;
                 listBannerHeight[i] = listTexture[i].height;
             }
-            objScrollView.transform.GetChild(i).localPosition = new Vector3(0, (float)position, 0);
+            objScrollView.transform.GetChild(i).localPosition = new Vector3(0, position, 0);
             position = position - listTexture[i].height - 20;
         }
         if (isChanged)

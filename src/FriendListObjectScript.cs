@@ -128,7 +128,7 @@ public class FriendListObjectScript : cUIScrollListBase {
             }
             else if (distance >= 1000.0f)
             {
-                distance = (float)Mathf.Ceil(distance);
+                distance = Mathf.Ceil(distance);
 
             }
 

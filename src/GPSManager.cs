@@ -49,10 +49,10 @@ public class GPSManager : MonoBehaviour
 	private int timeGetData = 0;
 	//============================================================
 	
-	private static float _latitude = (float)0;
-	private static float _longitude = (float)0;
-	private static float _latitudeOld = (float)0;
-	private static float _longitudeOld = (float)0;
+	private static float _latitude = 0f;
+	private static float _longitude = 0f;
+	private static float _latitudeOld = 0f;
+	private static float _longitudeOld = 0f;
 	
 	private static GPSManager _instance = null;
 	public static GPSManager instance
@@ -249,7 +249,7 @@ public class GPSManager : MonoBehaviour
 	/// </summary>
 	public bool IsGetData()
 	{
-		return (_latitude != (float)0 && _longitude != (float)0 && isGetData ) ;
+		return (_latitude != 0f && _longitude != 0f && isGetData ) ;
 	}
 	
 	public bool IsWaiting()
@@ -378,10 +378,7 @@ public class GPSManager : MonoBehaviour
 	/// </summary>
 	public float GetDistanceFromMe(float _lat, float _long)
 	{
-		float dis = (float)GetDistance(latitude, longitude, _lat, _long);
-		
-		
-		return dis;
+		return (float)GetDistance(latitude, longitude, _lat, _long);
 	}
 	
 	/// <summary>

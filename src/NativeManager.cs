@@ -573,9 +573,8 @@ public class NativeManager : MonoBehaviour
     {
         Debug.Log ( "NativeManager -> SnowFish_LoginFailed (message) : " + message );
 
-        TitleManager titlemanager = TitleManager.instance;
         // The title screen may not exist in the current scene, so returning to it is skipped then.
-        if( titlemanager != null )
+        if( TitleManager.instance != null )
         {
 			TitleManager.instance.BackToTheTitle();
         }

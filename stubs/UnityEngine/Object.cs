@@ -59,8 +59,7 @@ namespace UnityEngine
                 GameObject copy = GameObject.Clone(c.gameObject);
                 return copy.GetComponent(c.GetType());
             }
-            Object o = (Object)original.MemberwiseClone();
-            return o;
+            return (Object)original.MemberwiseClone();
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
