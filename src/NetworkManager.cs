@@ -697,7 +697,7 @@ public class NetworkManager : MonoBehaviour
 
                     }
 
-                    if (SceneManager.instance.GetCurSceneID() == SceneManager.SceneID.MAIN && MainUIManager.instance.GetCurPageID() == 0)
+                    if (SceneManager.instance.GetCurSceneID() == SceneManager.SceneID.MAIN && MainUIManager.instance.GetCurPageID() == MainUIManager.PageID.HOME)
                     {
                         RecommendedUsersScript.instance.SetRecommendedUsers();
                     }                    
@@ -1707,7 +1707,7 @@ public class NetworkManager : MonoBehaviour
                     {
                         if (MainUIManager.instance != null)
                         {
-                            if (MainUIManager.instance.GetCurPageID() == 0)
+                            if (MainUIManager.instance.GetCurPageID() == MainUIManager.PageID.HOME)
                             {
                                 if (HomeScript.instance != null)
                                 {
@@ -2555,7 +2555,7 @@ public class NetworkManager : MonoBehaviour
                         {
                             ProfileScript.instance.RefreshProfileInfo();
                         }
-                        else if ((int)MessageUIManager.instance.GetCurPageID() == 0)
+                        else if (MessageUIManager.instance.GetCurPageID() == MessageUIManager.PageID.FRIEND)
                         {
                             FriendListScript.instance.RefreshFriendList();
                         }
