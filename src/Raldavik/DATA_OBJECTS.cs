@@ -257,7 +257,7 @@ namespace Raldavik
 		public string message;
 	}
 
-	// Named by GAME_DATA's lists; no file of the first commit reads their fields.
+	// Named by GAME_DATA's lists; no file reads their fields.
 	public class ITEM_OBJECT
 	{
 	}
