@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// ButtonIndex holds a user uid, not a list position. -1 means unset.
+/// MemberUid holds a user uid, not a list position. -1 means unset.
 /// </summary>
 public class ClubMemberListButton : MonoBehaviour
 {
-	long ButtonIndex = -1;
+	long MemberUid = -1;
 	
 	void Awake ()
     {
@@ -22,15 +22,15 @@ public class ClubMemberListButton : MonoBehaviour
 	    
 	}
 
-	public void SetButtonIndex(long _index)
+	public void SetMemberUid(long _uid)
     {
-        ButtonIndex = _index;
+        MemberUid = _uid;
 	}
 
 	public void MemberListButtonClick()
 	{
-        ClubUIManager.instance.SetUserProfileUID(ButtonIndex);
-		NetworkManager.instance.GetProfileInfo( ButtonIndex );
+        ClubUIManager.instance.SetUserProfileUID(MemberUid);
+		NetworkManager.instance.GetProfileInfo( MemberUid );
 
     }
 

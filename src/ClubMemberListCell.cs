@@ -29,7 +29,7 @@ public class ClubMemberListCell : cUIScrollListBase {
         
         label.text = string.Format("UserIndex:{0}", item.user_uid);
 
-        CML.SetButtonIndex(item.user_uid);
+        CML.SetMemberUid(item.user_uid);
 
         Type[0].SetActive(false);
         Type[1].SetActive(false);

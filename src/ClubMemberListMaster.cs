@@ -66,17 +66,17 @@ public class ClubMemberListMaster : MonoBehaviour
         }
         else
         {
-            long _totalMember = TotalMember - 20;
-            _totalMember -= 19 * (NowPage-2);
+            long _remainingMembers = TotalMember - 20;
+            _remainingMembers -= 19 * (NowPage-2);
             ThisFirstPage = false;
-            if( _totalMember > 19)
+            if( _remainingMembers > 19)
             {                
                 RequestUserNumber = 19;
                 ThisLastPage = false;
             }
             else
             {
-                RequestUserNumber = (int)_totalMember;
+                RequestUserNumber = (int)_remainingMembers;
                 ThisLastPage = true;
             }
         }

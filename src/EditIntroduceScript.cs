@@ -21,16 +21,16 @@ public class EditIntroduceScript : MonoBehaviour {
         // The counter shows the current length against 120 characters.
         lblTextLimit.text = string.Format("{0} / 120", uiInput.value.Length);
 
-        float minX = float.MinValue;
-        float maxX = float.MaxValue;
+        float maxX = float.MinValue;
+        float minX = float.MaxValue;
         float minY = float.MaxValue;
         float maxY = float.MinValue;
         foreach (Vector3 pos in uiInput.caret.geometry.verts)
         {
-            if (pos.x > minX)
-                minX = pos.x;
-            if (pos.x < maxX)
+            if (pos.x > maxX)
                 maxX = pos.x;
+            if (pos.x < minX)
+                minX = pos.x;
 
             if (pos.y > maxY)
                 maxY = pos.y;
@@ -38,9 +38,9 @@ public class EditIntroduceScript : MonoBehaviour {
                 minY = pos.y;
         }
 
-        // minX keeps float.MinValue only when the caret has no vertices. In that case no scrolling
+        // maxX keeps float.MinValue only when the caret has no vertices. In that case no scrolling
         // happens.
-        if (minX != float.MinValue)
+        if (maxX != float.MinValue)
         {
             float clipLeft = scrollView.GetComponent<UIPanel>().clipOffset.x;
             float clipRight = clipLeft + scrollView.GetComponent<UIPanel>().finalClipRegion.z;
@@ -49,17 +49,17 @@ public class EditIntroduceScript : MonoBehaviour {
             // top 0 and height 300 give a bottom of -300.
             float clipBottom = clipTop + scrollView.GetComponent<UIPanel>().finalClipRegion.w * -1.0f;
 
-            if (minX > clipLeft && minX < clipRight)
+            if (maxX > clipLeft && maxX < clipRight)
             {
 
             }
-            else if (minX > clipRight)
+            else if (maxX > clipRight)
             {
-                scrollView.MoveRelative(new Vector3(clipRight - minX, 0.0f, 0.0f));
+                scrollView.MoveRelative(new Vector3(clipRight - maxX, 0.0f, 0.0f));
             }
-            else if (maxX < clipLeft)
+            else if (minX < clipLeft)
             {
-                scrollView.MoveRelative(new Vector3(clipLeft - maxX, 0.0f, 0.0f));
+                scrollView.MoveRelative(new Vector3(clipLeft - minX, 0.0f, 0.0f));
             }
 
             if (minY > clipTop && minY < clipBottom)

@@ -108,12 +108,12 @@ public class EventScript : MonoBehaviour {
                 continue;
             }
 
-            GameObject obj = Instantiate(objEventTexture) as GameObject;
-            obj.name = i.ToString();
-            obj.transform.parent = objScrollView.transform;
-            obj.layer = objScrollView.layer;
+            GameObject banner = Instantiate(objEventTexture) as GameObject;
+            banner.name = i.ToString();
+            banner.transform.parent = objScrollView.transform;
+            banner.layer = objScrollView.layer;
             string url = GAME_DATA.listPopupEvent[i].image;
-            UITexture texture = obj.GetComponent<UITexture>();
+            UITexture texture = banner.GetComponent<UITexture>();
             PhotoManager.instance.GetPhoto(url, texture, (int)PhotoManager.TYPE.POPUP);
             texture.depth = 26;
             texture.MakePixelPerfect();
@@ -124,11 +124,11 @@ public class EventScript : MonoBehaviour {
                 // NGUI binds the handler by method name. Parameter 0 receives the banner object,
                 // which ClickBanner reads.
                 delegateClick.Set(this, "ClickBanner");
-                delegateClick.parameters[0].obj = obj;
-                obj.GetComponent<UIButton>().onClick.Add(delegateClick);
+                delegateClick.parameters[0].obj = banner;
+                banner.GetComponent<UIButton>().onClick.Add(delegateClick);
             }
 
-            obj.transform.localPosition = new Vector3(0, (float)bannerPosition, 0);
+            banner.transform.localPosition = new Vector3(0, bannerPosition, 0);
 
             // Banners stack downward with a 20-unit gap. For example, heights 300 and 200 place
             // them at 0 and -320.

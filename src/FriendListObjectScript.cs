@@ -209,9 +209,9 @@ public class FriendListObjectScript : cUIScrollListBase {
     {
         if (res == 0)
         {
-            // Style 1 is the value sent for hearts from the friend list.
-            int style = 1;
-            NetworkManager.instance.GetProfileHeartSend(user_uid, style);
+            // One heart is sent per confirmation.
+            int heartCount = 1;
+            NetworkManager.instance.GetProfileHeartSend(user_uid, heartCount);
         }
     }
 

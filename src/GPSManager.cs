@@ -303,18 +303,18 @@ public class GPSManager : MonoBehaviour
 		
 		isGetData = false;
 		
-		GPSObject obj = new GPSObject(timeoutSec, onComplete);
-		StartCoroutine(GetData( obj ));
+		GPSObject request = new GPSObject(timeoutSec, onComplete);
+		StartCoroutine(GetData( request ));
 	}
 	
 	/// <summary>
 	/// Waits up to timeoutSec one-second steps for the service to start. If the count reaches 0 the
 	/// read is reported as a timeout, even if the service started on the last step.
 	/// </summary>
-	private IEnumerator GetData(GPSObject obj)
+	private IEnumerator GetData(GPSObject request)
 	{
 		int maxWait = 20;
-		maxWait = obj.timeoutSec;
+		maxWait = request.timeoutSec;
 		
 		// Start service before querying location
 		Input.location.Start();
@@ -332,8 +332,8 @@ public class GPSManager : MonoBehaviour
 			gpsResult = GPSManager.GPSResult.TIMEOUT;
 			Input.location.Stop();
 			
-			if(obj.onComplete != null)
-				obj.onComplete((int)gpsResult, _latitude, _longitude);
+			if(request.onComplete != null)
+				request.onComplete((int)gpsResult, _latitude, _longitude);
 
 			yield break;
 		}
@@ -345,8 +345,8 @@ public class GPSManager : MonoBehaviour
 			gpsResult = GPSManager.GPSResult.FAILED;
 			Input.location.Stop();
 			
-			if(obj.onComplete != null)
-				obj.onComplete((int)gpsResult, _latitude, _longitude);
+			if(request.onComplete != null)
+				request.onComplete((int)gpsResult, _latitude, _longitude);
 			
 			yield return null;
 		}
@@ -364,8 +364,8 @@ public class GPSManager : MonoBehaviour
 			Debug.Log(string.Format("gps ok : {0:0.00}, {1:0.00}", _latitude, _longitude));
 			gpsResult = GPSManager.GPSResult.OK;
 
-			if(obj.onComplete != null)
-				obj.onComplete((int)gpsResult, _latitude, _longitude);
+			if(request.onComplete != null)
+				request.onComplete((int)gpsResult, _latitude, _longitude);
 
 		}
 		

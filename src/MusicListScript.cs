@@ -100,32 +100,32 @@ public class MusicListScript : MonoBehaviour {
         // keep only songs with buyID > 0, Season > 0 or Cost == 0. NEW and LEVEL keep every song.
         listMusicObject.Clear();
 
-        foreach (var b in GAME_DATA.dicMusicList)
+        foreach (var entry in GAME_DATA.dicMusicList)
         { 
             if (curSortType == SORT_TYPE.MYALBUM)
             {
-                if (b.Value.buyID > 0)
+                if (entry.Value.buyID > 0)
                 {
-                    listMusicObject.Add(b.Value);
+                    listMusicObject.Add(entry.Value);
                 }
             }
             else if (curSortType == SORT_TYPE.ROUND)
             {
-                if (b.Value.Season > 0)
+                if (entry.Value.Season > 0)
                 {
-                    listMusicObject.Add(b.Value);
+                    listMusicObject.Add(entry.Value);
                 }
             }
             else if (curSortType == SORT_TYPE.FREE)
             {
-                if (b.Value.Cost == 0)
+                if (entry.Value.Cost == 0)
                 {
-                    listMusicObject.Add(b.Value);
+                    listMusicObject.Add(entry.Value);
                 }
             }
             else
             {
-                listMusicObject.Add(b.Value);
+                listMusicObject.Add(entry.Value);
             }
         }
         listMusicObject.Sort(CompareMusicObject);

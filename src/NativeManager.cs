@@ -437,13 +437,13 @@ public class NativeManager : MonoBehaviour
 	}
 
 	
-	public void ToAndroid(int a, string b)
+	public void ToAndroid(int code, string data)
 	{
-		Debug.Log ( "DebugNativeManager -> ToAndroid( " + a + " , " + b + " )" );
+		Debug.Log ( "DebugNativeManager -> ToAndroid( " + code + " , " + data + " )" );
         // Only code 1 is forwarded; any other value is logged and ignored.
-        if (a == 1)
+        if (code == 1)
         {
-		    AndroidActivity.Call("SnowFish_U2N_1", a, b);
+		    AndroidActivity.Call("SnowFish_U2N_1", code, data);
         }
 	}
 

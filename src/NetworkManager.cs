@@ -163,7 +163,7 @@ public class NetworkManager : MonoBehaviour
         Raldavik.NET_MSG[] netArr = JsonReader.Deserialize<Raldavik.NET_MSG[]>(jsonString);
 
         // Message entries are loaded once. For a duplicated error_code, the first entry wins.
-        for (int i = netArr.Length, j = 0; j < i; j++)
+        for (int count = netArr.Length, j = 0; j < count; j++)
         {
             Raldavik.NET_MSG newNetMsg = new Raldavik.NET_MSG();
 
@@ -249,14 +249,14 @@ public class NetworkManager : MonoBehaviour
         }
     }
 
-    void UpdateGameDataClubListRef(long uid)
+    void UpdateGameDataClubListRef(long clubId)
     {
-        if (Raldavik.GAME_DATA.listClubDetailRef.Contains(uid))
+        if (Raldavik.GAME_DATA.listClubDetailRef.Contains(clubId))
         {
-            Raldavik.GAME_DATA.listClubDetailRef.Remove(uid);
+            Raldavik.GAME_DATA.listClubDetailRef.Remove(clubId);
         }
 
-        Raldavik.GAME_DATA.listClubDetailRef.Add(uid);
+        Raldavik.GAME_DATA.listClubDetailRef.Add(clubId);
 
         // Same bounded-cache rule for club details: past 50 entries, the 30 oldest clubs are
         // evicted, so the 51st insert leaves 21. Each listed id must exist in dicClubDetailList.
@@ -272,14 +272,14 @@ public class NetworkManager : MonoBehaviour
         }
     }
 
-    void UpdateGameDataMusicTop1Ref(int uid)
+    void UpdateGameDataMusicTop1Ref(int songIdx)
     {
-        if (Raldavik.GAME_DATA.listMusicTop1Ref.Contains(uid))
+        if (Raldavik.GAME_DATA.listMusicTop1Ref.Contains(songIdx))
         {
-            Raldavik.GAME_DATA.listMusicTop1Ref.Remove(uid);
+            Raldavik.GAME_DATA.listMusicTop1Ref.Remove(songIdx);
         }
 
-        Raldavik.GAME_DATA.listMusicTop1Ref.Add(uid);
+        Raldavik.GAME_DATA.listMusicTop1Ref.Add(songIdx);
 
         // The top-1 cache is larger. Past 100 song ids, the 50 oldest are evicted, so the 101st
         // insert leaves 51. Each listed song id must be a key in dicMusicTop1List.
@@ -389,8 +389,8 @@ public class NetworkManager : MonoBehaviour
                 GetAuthLogin();
                 break;
             case RaldavikProtocol.POST_CLUB_NAME_CHECK:
-                CreatController cc1 = GameObject.Find("ClubCreat").transform.GetComponent<CreatController>();
-                cc1.FeedbackToClubNameOK();
+                CreatController creatController = GameObject.Find("ClubCreat").transform.GetComponent<CreatController>();
+                creatController.FeedbackToClubNameOK();
                 break;
             case RaldavikProtocol.POST_POPUP_NOTICE:
                 StoC_PopupNotice popupNotice = (StoC_PopupNotice)rcvData;
@@ -453,15 +453,15 @@ public class NetworkManager : MonoBehaviour
                         {
                             UnityEngine.Debug.Log(string.Format("insert i={0} count={1}", i, count));
                 
-                            Raldavik.POPUP_EVENT newNotice = new Raldavik.POPUP_EVENT();
+                            Raldavik.POPUP_EVENT newEvent = new Raldavik.POPUP_EVENT();
 
-                            newNotice = JsonReader.Deserialize<Raldavik.POPUP_EVENT>(popupEvent.EventListData[i]);
+                            newEvent = JsonReader.Deserialize<Raldavik.POPUP_EVENT>(popupEvent.EventListData[i]);
 
-                            PhotoManager.instance.GetPhoto(newNotice.image, null, (int)PhotoManager.TYPE.POPUP);
+                            PhotoManager.instance.GetPhoto(newEvent.image, null, (int)PhotoManager.TYPE.POPUP);
                             // The event's content is replaced with its url, so the popup reads the
                             // link from content.
-                            newNotice.content = newNotice.url;
-                            Raldavik.GAME_DATA.listPopupEvent.Add(newNotice);
+                            newEvent.content = newEvent.url;
+                            Raldavik.GAME_DATA.listPopupEvent.Add(newEvent);
                         }
                     }
 
@@ -925,10 +925,10 @@ public class NetworkManager : MonoBehaviour
                     // The indexer needs key 701001 to exist from the last inventory load, or it
                     // throws. The count is lowered locally by one to match the used voucher, and
                     // never below 0.
-                    int voucher1 = Raldavik.GAME_DATA.dicVoucherList[701001];
-                    if (voucher1 > 0)
+                    int nicknameVoucherCount = Raldavik.GAME_DATA.dicVoucherList[701001];
+                    if (nicknameVoucherCount > 0)
                     {
-                        Raldavik.GAME_DATA.dicVoucherList[701001] = voucher1 - 1;
+                        Raldavik.GAME_DATA.dicVoucherList[701001] = nicknameVoucherCount - 1;
                     }
                     if(Raldavik.GAME_DATA.edit_nickname_voucher > 0)
                     {
@@ -955,10 +955,10 @@ public class NetworkManager : MonoBehaviour
                     }
 
                     // Same as the nickname case, for code 702001.
-                    int voucher2 = Raldavik.GAME_DATA.dicVoucherList[702001];
-                    if (voucher2 > 0)
+                    int birthVoucherCount = Raldavik.GAME_DATA.dicVoucherList[702001];
+                    if (birthVoucherCount > 0)
                     {
-                        Raldavik.GAME_DATA.dicVoucherList[702001] = voucher2 - 1;
+                        Raldavik.GAME_DATA.dicVoucherList[702001] = birthVoucherCount - 1;
                     }
 
                     if(Raldavik.GAME_DATA.edit_birthday_voucher > 0)
@@ -985,10 +985,10 @@ public class NetworkManager : MonoBehaviour
                     }
 
                     // Same as the nickname case, for code 703001.
-                    int voucher3 = Raldavik.GAME_DATA.dicVoucherList[703001];
-                    if (voucher3 > 0)
+                    int introVoucherCount = Raldavik.GAME_DATA.dicVoucherList[703001];
+                    if (introVoucherCount > 0)
                     {
-                        Raldavik.GAME_DATA.dicVoucherList[703001] = voucher3 - 1;
+                        Raldavik.GAME_DATA.dicVoucherList[703001] = introVoucherCount - 1;
                     }
 
                     if(Raldavik.GAME_DATA.edit_introduce_voucher > 0)
@@ -2070,8 +2070,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();                    
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();                    
                 }
                 else if (rcvData is StoC_ClubRanking)
                 {
@@ -2090,8 +2090,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_GmClubRanking)
                 {
@@ -2110,8 +2110,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_AllPopularityRanking)
                 {
@@ -2156,8 +2156,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_AllGameScoreRanking)
                 {
@@ -2201,8 +2201,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_InClubPopularityRanking)
                 {
@@ -2240,8 +2240,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_InClubMedalRanking)
                 {
@@ -2276,8 +2276,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_InClubGameRanking)
                 {
@@ -2311,8 +2311,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_CashRanking)
                 {
@@ -2332,8 +2332,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_FriendNearbyOtherGender)
                 {
@@ -2353,8 +2353,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_FriendNearbyEqualGender)
                 {
@@ -2374,8 +2374,8 @@ public class NetworkManager : MonoBehaviour
                         }
                     }
 
-                    RankHome musicData = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
-                    musicData.ServerCallback_RankingList();
+                    RankHome rankHome = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+                    rankHome.ServerCallback_RankingList();
                 }
                 else if (rcvData is StoC_FriendList)
                 {
@@ -2587,11 +2587,11 @@ public class NetworkManager : MonoBehaviour
                 else if (rcvData is StoC_PostboxNewCheck)
                 {
                     StoC_PostboxNewCheck newCheck = (StoC_PostboxNewCheck)rcvData;
-                    bool newCheckbool = newCheck.PostBoxNewCheck == 1 ? true : false;
+                    bool hasNewPost = newCheck.PostBoxNewCheck == 1;
 
                     if (SubMenuScript.instance != null)
                     {
-                        NGUITools.SetActive(SubMenuScript.instance.objMessageNewPost, newCheckbool);
+                        NGUITools.SetActive(SubMenuScript.instance.objMessageNewPost, hasNewPost);
                     }
                 }
                 else if (rcvData is StoC_PostboxUse)
@@ -2689,11 +2689,11 @@ public class NetworkManager : MonoBehaviour
                 else if (rcvData is StoC_ChatNewCheck)
                 {
                     StoC_ChatNewCheck newCheck = (StoC_ChatNewCheck)rcvData;
-                    bool newCheckbool = newCheck.ChatBoxNewCheck == 1 ? true : false;
+                    bool hasNewChat = newCheck.ChatBoxNewCheck == 1;
 
                     if (SubMenuScript.instance != null)
                     {
-                        NGUITools.SetActive(SubMenuScript.instance.objMessageNewChat, newCheckbool);
+                        NGUITools.SetActive(SubMenuScript.instance.objMessageNewChat, hasNewChat);
                     }
                 }
                 else if (rcvData is StoC_ChatList)
@@ -2881,13 +2881,13 @@ public class NetworkManager : MonoBehaviour
                 }
                 else if (rcvData is StoC_VoteInsert)
                 {
-                    StoC_VoteInsert alreadyCheckInfo = (StoC_VoteInsert)rcvData;
-                    Raldavik.GAME_DATA.vote_count = alreadyCheckInfo.getVoteChkCnt;
+                    StoC_VoteInsert voteInsert = (StoC_VoteInsert)rcvData;
+                    Raldavik.GAME_DATA.vote_count = voteInsert.getVoteChkCnt;
                     // Diamonds change only for a paid vote.
                     if (Raldavik.GAME_DATA.vote_count > 0)
                     {
                         //유료이면 다이아 갱신(토큰감소 대신)
-                        Raldavik.GAME_DATA.diamond = alreadyCheckInfo.diamond;
+                        Raldavik.GAME_DATA.diamond = voteInsert.diamond;
                     }
                     if (StatusBarScript.instance != null)
                     {
@@ -3012,8 +3012,8 @@ public class NetworkManager : MonoBehaviour
             default:
                 if (emsg == true)
                 {
-                    string jsonError2 = string.Format("{0} [{1}]", dicNetworkMessage[1001], errCode);
-                    PopupManager.instance.OpenPopup(jsonError2, PopupManager.PopupType.OK, OnQuit);
+                    string genericError = string.Format("{0} [{1}]", dicNetworkMessage[1001], errCode);
+                    PopupManager.instance.OpenPopup(genericError, PopupManager.PopupType.OK, OnQuit);
                 }
                 else
                 { 
@@ -3121,8 +3121,8 @@ public class NetworkManager : MonoBehaviour
                                 //시간 혹은 노트가 초과되었습니다.
                             }
 
-                            CsLoadingMusicData phpoError = GameObject.Find("Main Camera").GetComponent<CsLoadingMusicData>();
-                            phpoError.ServerError(2, errCode);
+                            CsLoadingMusicData loadingMusicData = GameObject.Find("Main Camera").GetComponent<CsLoadingMusicData>();
+                            loadingMusicData.ServerError(2, errCode);
                             break;
                         case RaldavikProtocol.POST_POSTBOX_USE:
                             if (dicNetworkMessage.ContainsKey(errCode))

@@ -749,8 +749,8 @@ public class RankCellList : cUIScrollListBase {
         //0:예 1:아니오
         if (sel == 0) {
             // Exactly one heart is sent per confirmation.
-            int _count = 1;
-            NetworkManager.instance.GetProfileHeartSend(Link_Uid, _count);
+            int heartCount = 1;
+            NetworkManager.instance.GetProfileHeartSend(Link_Uid, heartCount);
         }
     }
 

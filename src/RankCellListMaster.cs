@@ -70,10 +70,10 @@ public class RankCellListMaster : MonoBehaviour
 			}
 			
 			// If no row has this name, no row is refreshed.
-			Transform TempTF = objScrollView.transform.FindChild(index.ToString()); 
-			if(TempTF != null)
+			Transform row = objScrollView.transform.FindChild(index.ToString()); 
+			if(row != null)
 			{
-				TempTF.GetComponent<RankCellList>().SelectedRefresh();
+				row.GetComponent<RankCellList>().SelectedRefresh();
 			}
 		}
 		
@@ -90,10 +90,10 @@ public class RankCellListMaster : MonoBehaviour
 				}
 			}
 			
-			Transform TempTF = objScrollView.transform.FindChild(index.ToString()); 
-			if(TempTF != null)
+			Transform row = objScrollView.transform.FindChild(index.ToString()); 
+			if(row != null)
 			{
-				TempTF.GetComponent<RankCellList>().SelectedRefresh();
+				row.GetComponent<RankCellList>().SelectedRefresh();
 			}
 		}
 	}
@@ -463,9 +463,9 @@ public class RankCellListMaster : MonoBehaviour
 	{
 		if (FirstSettingYet)
 		{
-			RankHome script = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
+			RankHome home = GameObject.Find("RankHome_Absolute").transform.GetComponent<RankHome>();
 			
-			ListType = script.ListType;
+			ListType = home.ListType;
 			
 			FirstSettingYet = false;
 		}

@@ -50,9 +50,9 @@ namespace Raldavik
 		/// The guest type is stored first, because GetSnsId later picks the id by it; any type
 		/// other than 1 or 2 writes the id to both fields.
 		/// </summary>
-		public static void SetSnsId(string id, int guest)
+		public static void SetSnsId(string id, int guestType)
 		{
-			guest_type = guest;
+			guest_type = guestType;
 		
 			if(guest_type == 1)
 			{
